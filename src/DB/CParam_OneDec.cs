@@ -1,0 +1,23 @@
+namespace ZENTEDOR.DB
+{
+    /// <summary>
+    /// 一度电价参数
+    /// </summary>
+    public class CParam_OneDec
+    {
+        /// <summary>
+        /// 金额
+        /// </summary>
+        public double Value;
+
+        /// <summary>
+        /// 描述
+        /// </summary>
+        public string Descript;
+
+        /// <summary>
+        /// 卡数据
+        /// </summary>
+        public byte[] CardBuf;
+    }
+}
