@@ -434,7 +434,7 @@ namespace ZENTEDOR
             }
             // The bill code is big-endian in bytes 1..4, the same layout that WriteBCode_MeterSN
             // writes.
-            Card.BCode = Convert.ToUInt32(Card3Buff[1] << 24 | Card3Buff[2] << 16 | Card3Buff[3] << 8 | Card3Buff[4]);
+            Card.BCode = (uint)(Card3Buff[1] << 24 | Card3Buff[2] << 16 | Card3Buff[3] << 8 | Card3Buff[4]);
             return true;        
         }
         public bool NewCard(uint BCode,uint MeterSN,double fMoney, ref string sError)

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZENTEDOR.Tests
+{
+    /// <summary>
+    /// The tests' own database and reader folder, set before the program's singletons start.
+    /// </summary>
+    static class TestEnv
+    {
+        public static readonly string Dir = Path.Combine(Path.GetTempPath(), "zentedor-tests-" + Guid.NewGuid().ToString("N"));
+        public static readonly string ReaderDir = Path.Combine(Dir, "reader");
+        private static int s_Serial = 0x10000000;
+        private static int s_House = 0;
+
+        static TestEnv()
+        {
+            Directory.CreateDirectory(ReaderDir);
+            Environment.SetEnvironmentVariable("ZENTEDOR_DB", Path.Combine(Dir, "test.db"));
+            Environment.SetEnvironmentVariable("ZENTEDOR_READER", ReaderDir);
+            CConfig.getClass();
+        }
+
+        public static void Init()
+        {
+        }
+
+        /// <summary>
+        /// Puts a new blank card on the reader and gives its serial.
+        /// </summary>
+        public static string PutNewCard()
+        {
+            string sSN = (++s_Serial).ToString("X8");
+            PutCard(sSN);
+            return sSN;
+        }
+
+        public static void PutCard(string sSN)
+        {
+            File.WriteAllText(Path.Combine(ReaderDir, "on_reader.txt"), sSN);
+        }
+
+        public static string NewHouseNO()
+        {
+            return "T" + (++s_House).ToString("D3") + "-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        }
+    }
+}
