@@ -14,3 +14,4 @@ CREATE TABLE tDayConst (Day INTEGER PRIMARY KEY);
 INSERT INTO tDayConst (Day) VALUES (1), (2), (3), (4), (5), (6), (7), (8), (9), (10), (11), (12), (13), (14), (15),
     (16), (17), (18), (19), (20), (21), (22), (23), (24), (25), (26), (27), (28), (29), (30), (31);
 INSERT INTO tLogin (LoginUser, LoginPWD, Authorization) VALUES ('admin', 'admin', 1);
+INSERT INTO tSysParam (Idx, Value) VALUES (7, 'USD');

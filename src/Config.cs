@@ -1,0 +1,4 @@
+// frmQryOnLiveByHosuse names this namespace in a using and takes nothing from it.
+namespace ZENTEDOR.Config
+{
+}

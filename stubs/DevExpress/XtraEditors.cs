@@ -1,0 +1,277 @@
+// Stand-in for the DevExpress editors, over plain Windows Forms: SimpleButton is a button, TextEdit
+// and MemoEdit are text boxes, ComboBoxEdit is a drop-down list, ButtonEdit is a text box with a
+// button, TimeSpanEdit holds its EditValue as "HH:mm" text. Properties keeps what is set on it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Mask;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors.Mask
+{
+    public enum MaskType { None, Numeric, DateTime }
+
+    public class MaskProperties
+    {
+        public string EditMask { get; set; }
+        public MaskType MaskType { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum ButtonPredefines { Ellipsis, Combo }
+
+    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+
+    public class EditorButton
+    {
+        public EditorButton() : this(ButtonPredefines.Ellipsis)
+        {
+        }
+
+        public EditorButton(ButtonPredefines Kind)
+        {
+            this.Kind = Kind;
+        }
+
+        public ButtonPredefines Kind { get; private set; }
+    }
+
+    public class EditorButtonCollection : List<EditorButton>
+    {
+    }
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton Button)
+        {
+            this.Button = Button;
+        }
+
+        public EditorButton Button { get; private set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public enum TimeEditStyle { TouchUI, SpinButtons }
+
+    public class RepositoryItem : Component, ISupportInitialize
+    {
+        public string Name { get; set; }
+        public bool AutoHeight { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+
+    public class RepositoryItemTextEdit : RepositoryItem
+    {
+        private readonly MaskProperties m_Mask = new MaskProperties();
+        private readonly FormatInfo m_DisplayFormat = new FormatInfo();
+        private int m_MaxLength;
+
+        internal TextBox Owner;
+
+        public MaskProperties Mask { get { return m_Mask; } }
+        public FormatInfo DisplayFormat { get { return m_DisplayFormat; } }
+
+        public int MaxLength
+        {
+            get { return m_MaxLength; }
+            set
+            {
+                m_MaxLength = value;
+                if (Owner != null) Owner.MaxLength = value > 0 ? value : 32767;
+            }
+        }
+    }
+
+    public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+    {
+        private readonly EditorButtonCollection m_Buttons = new EditorButtonCollection();
+        public EditorButtonCollection Buttons { get { return m_Buttons; } }
+        public TextEditStyles TextEditStyle { get; set; }
+    }
+
+    public class RepositoryItemComboBox : RepositoryItemButtonEdit
+    {
+        private readonly ComboBoxItemCollection m_Items;
+
+        public RepositoryItemComboBox() : this(new ArrayList())
+        {
+        }
+
+        internal RepositoryItemComboBox(IList Items)
+        {
+            m_Items = new ComboBoxItemCollection(Items);
+        }
+
+        public ComboBoxItemCollection Items { get { return m_Items; } }
+
+#pragma warning disable 67
+        public event EventHandler SelectedIndexChanged;
+#pragma warning restore 67
+    }
+
+    public class RepositoryItemTimeSpanEdit : RepositoryItemButtonEdit
+    {
+        public bool AllowEditDays { get; set; }
+        public bool AllowEditSeconds { get; set; }
+        public TimeEditStyle TimeEditStyle { get; set; }
+        public DateTime TouchUIMaxValue { get; set; }
+        public DateTime TouchUIMinValue { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>
+    /// The items of a combo box: those of the drop-down list it belongs to, or its own.
+    /// </summary>
+    public class ComboBoxItemCollection : IEnumerable
+    {
+        private readonly IList m_List;
+
+        internal ComboBoxItemCollection(IList List)
+        {
+            m_List = List;
+        }
+
+        public int Count { get { return m_List.Count; } }
+        public object this[int Index] { get { return m_List[Index]; } }
+
+        public int Add(object Item)
+        {
+            return m_List.Add(Item);
+        }
+
+        public void AddRange(object[] Items)
+        {
+            foreach (object Item in Items) m_List.Add(Item);
+        }
+
+        public void Clear()
+        {
+            m_List.Clear();
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return m_List.GetEnumerator();
+        }
+    }
+
+    public class SimpleButton : Button
+    {
+    }
+
+    public class TextEdit : TextBox
+    {
+        private readonly RepositoryItemTextEdit m_Properties;
+
+        public TextEdit() : this(new RepositoryItemTextEdit())
+        {
+        }
+
+        protected TextEdit(RepositoryItemTextEdit Properties)
+        {
+            m_Properties = Properties;
+            m_Properties.Owner = this;
+        }
+
+        public RepositoryItemTextEdit Properties { get { return m_Properties; } }
+
+        public virtual object EditValue
+        {
+            get { return Text; }
+            set { Text = Convert.ToString(value); }
+        }
+    }
+
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit()
+        {
+            Multiline = true;
+            ScrollBars = ScrollBars.Vertical;
+        }
+    }
+
+    public class ButtonEdit : TextEdit
+    {
+        public ButtonEdit() : this(new RepositoryItemButtonEdit())
+        {
+        }
+
+        protected ButtonEdit(RepositoryItemButtonEdit Properties) : base(Properties)
+        {
+            Button Btn = new Button();
+            Btn.Text = "...";
+            Btn.Width = 24;
+            Btn.Dock = DockStyle.Right;
+            Btn.Cursor = Cursors.Default;
+            Btn.Click += delegate
+            {
+                EditorButton Pressed = this.Properties.Buttons.Count > 0 ? this.Properties.Buttons[0] : new EditorButton();
+                if (ButtonClick != null) ButtonClick(this, new ButtonPressedEventArgs(Pressed));
+            };
+            Controls.Add(Btn);
+        }
+
+        public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
+
+        public event ButtonPressedEventHandler ButtonClick;
+    }
+
+    /// <summary>
+    /// Holds its value as "HH:mm" text; a TimeSpan or DateTime given to EditValue is written so.
+    /// </summary>
+    public class TimeSpanEdit : TextEdit
+    {
+        public TimeSpanEdit() : base(new RepositoryItemTimeSpanEdit())
+        {
+        }
+
+        public new RepositoryItemTimeSpanEdit Properties { get { return (RepositoryItemTimeSpanEdit)base.Properties; } }
+
+        public override object EditValue
+        {
+            get { return Text; }
+            set
+            {
+                if (value is TimeSpan)
+                    Text = ((TimeSpan)value).ToString(@"hh\:mm");
+                else if (value is DateTime)
+                    Text = ((DateTime)value).ToString("HH:mm");
+                else
+                    Text = Convert.ToString(value);
+            }
+        }
+    }
+
+    public class ComboBoxEdit : ComboBox
+    {
+        private readonly RepositoryItemComboBox m_Properties;
+
+        public ComboBoxEdit()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+            m_Properties = new RepositoryItemComboBox(Items);
+        }
+
+        public RepositoryItemComboBox Properties { get { return m_Properties; } }
+    }
+}
