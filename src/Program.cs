@@ -13,6 +13,15 @@ namespace ZENTEDOR
 
             //读取系统参数
             CConfig.getClass();
+
+            //操作员登录，取消则退出
+            frmLogin.getClass().InitForm();
+            if (frmLogin.getClass().ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+
+            Application.Run(frmMain.getClass());
         }
     }
 }

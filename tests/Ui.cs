@@ -104,6 +104,23 @@ namespace ZENTEDOR.Tests
             Ctl<Button>(Owner, sButton).PerformClick();
         }
 
+        /// <summary>
+        /// Clicks the tool strip button of a bar item.
+        /// </summary>
+        public static void Tool(Control Owner, string sItem)
+        {
+            foreach (Control Ctl in Owner.Controls)
+            {
+                ToolStrip Strip = Ctl as ToolStrip;
+                if (Strip != null && Strip.Items.ContainsKey(sItem))
+                {
+                    Strip.Items[sItem].PerformClick();
+                    return;
+                }
+                Tool(Ctl, sItem);
+            }
+        }
+
         public static string LastMessage()
         {
             return Messages.Count > 0 ? Messages[Messages.Count - 1] : null;

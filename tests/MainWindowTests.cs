@@ -1,0 +1,164 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZENTEDOR.DB;
+
+namespace ZENTEDOR.Tests
+{
+    public class MainWindowTests
+    {
+        private readonly CBillDB m_BillDB = CBillDB.getClass();
+
+        private static TreeView Tree()
+        {
+            return Ui.Ctl<TreeView>(frmMain.getClass(), "treeMain");
+        }
+
+        private static void Select(string sNodeName)
+        {
+            Tree().SelectedNode = Tree().Nodes.Find(sNodeName, true).Single();
+        }
+
+        private static string AddHouse()
+        {
+            TGroupDB Group = new TGroupDB();
+            Group.GroupName = "Block " + Guid.NewGuid().ToString("N").Substring(0, 4);
+            CGroupDB.getClass().Add(Group);
+            THouse House = new THouse();
+            House.HouseNO = TestEnv.NewHouseNO();
+            House.MeterSN = 77;
+            House.GroupID = CGroupDB.getClass().getLastGoupID();
+            CHouseDB.getClass().Add(House);
+            frmMain.getClass().Show();
+            frmMain.getClass().InitTreeMain();
+            return House.HouseNO;
+        }
+
+        /// <summary>
+        /// The new or reissue card command for the house, with the card window filled in and confirmed.
+        /// </summary>
+        private static void MakeCard(string sHouseNO, string sItem, string sCharge)
+        {
+            Select(sHouseNO);
+            Ui.WhenShown<frmMakeUserCard>(f =>
+            {
+                if (Ui.Ctl<TextBox>(f, "edtUserName").Enabled) Ui.Ctl<TextBox>(f, "edtUserName").Text = "Bob";
+                Ui.Ctl<TextBox>(f, "edtTel").Text = "555-0100";
+                Ui.Ctl<TextBox>(f, "edtCharge").Text = sCharge;
+                Ui.Ctl<TextBox>(f, "edtReceived").Text = "100";
+                Ui.Click(f, "btnConfirm");
+                if (f.Visible) f.Close();
+            });
+            Ui.Tool(frmMain.getClass(), sItem);
+        }
+
+        private DataRow[] Details(string sBillCode, byte mType)
+        {
+            return m_BillDB.getDetailByBillCode(sBillCode).Rows.Cast<DataRow>().Where(r => Convert.ToInt32(r["mType"]) == mType).ToArray();
+        }
+
+        [Fact]
+        public void NewCardForAHouseMadeInTheMainWindow()
+        {
+            string sHouseNO = TestEnv.NewHouseNO(), sGroup = "Group " + sHouseNO, sSN = null;
+            Ui.Run(() =>
+            {
+                frmMain Main = frmMain.getClass();
+                Main.Show();
+                Ui.WhenShown<frmGroup>(f => { Ui.Ctl<TextBox>(f, "edtGroupName").Text = sGroup; Ui.Click(f, "btnConfirm"); });
+                Ui.Tool(Main, "barBtnAddGroup");
+                Tree().SelectedNode = Tree().Nodes.Cast<TreeNode>().Single(n => n.Text == sGroup);
+                Ui.WhenShown<frmHouse>(f =>
+                {
+                    Ui.Ctl<TextBox>(f, "edtHouseNO").Text = sHouseNO;
+                    Ui.Ctl<TextBox>(f, "edtMeterSN").Text = "12345";
+                    Ui.Click(f, "btnConfirm");
+                });
+                Ui.Tool(Main, "barBtnAddHouse");
+
+                sSN = TestEnv.PutNewCard();
+                MakeCard(sHouseNO, "barBtnNewCard", "40");
+                Assert.Contains("Bob [" + CConfig.getStrText(Constant.EStrText.S_NOFREE) + "]", Tree().Nodes.Find(sHouseNO, true).Single().Text);
+            });
+
+            THouse House = new THouse();
+            Assert.True(CHouseDB.getClass().getHouseByNO(sHouseNO, ref House));
+            Assert.Equal(12345u, House.MeterSN);
+            TBill Bill = new TBill();
+            Assert.True(m_BillDB.getBillByHoseNO(sHouseNO, ref Bill));
+            Assert.Equal(sSN, Bill.CardSN);
+            Assert.Equal(40, Convert.ToDouble(Details(Bill.BillCode, CBillDB.C_mType_PreStore_New).Single()["Money"]));
+            TUserCardInfo Card = TestEnv.ReadCard();
+            Assert.Equal(CCardOP.getClass().getBCode(Bill.BillCode), Card.BCode);
+            Assert.Equal(40, Card.CardMoney);
+        }
+
+        [Fact]
+        public void ReissuePutsTheBillOnANewCard()
+        {
+            string sHouseNO = null, sNewSN = null;
+            Ui.Run(() =>
+            {
+                sHouseNO = AddHouse();
+                TestEnv.PutNewCard();
+                MakeCard(sHouseNO, "barBtnNewCard", "40");
+                sNewSN = TestEnv.PutNewCard();
+                MakeCard(sHouseNO, "barBtnReissueCard", "15");
+            });
+
+            TBill Bill = new TBill();
+            Assert.True(m_BillDB.getBillByHoseNO(sHouseNO, ref Bill));
+            Assert.Equal(sNewSN, Bill.CardSN);
+            Assert.Equal(15, Convert.ToDouble(Details(Bill.BillCode, CBillDB.C_mType_PreStroe_Reissue).Single()["Money"]));
+            TUserCardInfo Card = TestEnv.ReadCard();
+            Assert.Equal(CCardOP.getClass().getBCode(Bill.BillCode), Card.BCode);
+            Assert.Equal(15, Card.CardMoney);
+        }
+
+        [Fact]
+        public void CardsAreRefusedForAnOccupiedHouseAHouseWithNoBillAndACardOfAnotherBill()
+        {
+            Ui.Run(() =>
+            {
+                string sOccupied = AddHouse(), sFree = AddHouse();
+                TestEnv.PutNewCard();
+                MakeCard(sOccupied, "barBtnNewCard", "40");
+
+                Assert.False(frmMakeUserCard.getClass(sOccupied).InitForm(true));
+                Assert.Equal(CConfig.getStrText(3040), Ui.LastMessage());
+                Assert.False(frmMakeUserCard.getClass(sFree).InitForm(false));
+                Assert.Equal(string.Format(CConfig.getStrText(3059), sFree), Ui.LastMessage());
+                frmMakeUserCard.CloseForm();
+
+                MakeCard(sFree, "barBtnNewCard", "40");
+                Assert.Equal(string.Format(CConfig.getStrText(3050), sOccupied), Ui.LastMessage());
+                Assert.False(CHouseDB.getClass().HouseHasRen(sFree));
+            });
+        }
+
+        [Fact]
+        public void LoginRefusesAWrongPasswordAndSetsTheOperator()
+        {
+            Ui.Run(() =>
+            {
+                frmLogin frm = frmLogin.getClass();
+                frm.InitForm();
+                frm.Show();
+                Ui.Ctl<ComboBox>(frm, "cmbUser").SelectedItem = "admin";
+                Ui.Ctl<TextBox>(frm, "edtPwd").Text = "wrong";
+                Ui.Click(frm, "btnConfirm");
+                Assert.Equal(CConfig.getStrText(3128), Ui.LastMessage());
+                Assert.Equal(DialogResult.None, frm.DialogResult);
+
+                Ui.Ctl<TextBox>(frm, "edtPwd").Text = "admin";
+                Ui.Click(frm, "btnConfirm");
+                Assert.Equal(DialogResult.OK, frm.DialogResult);
+                frm.Close();
+            });
+            Assert.Equal("admin", CConfig.getClass().getSysInfo().currLogin.LoginUser);
+            Assert.Equal("admin", CSysParamDB.getClass().getLastLoginUser());
+        }
+    }
+}
