@@ -2,9 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using SqliteAccess;
 using ZENTEDOR.DB;
+using ZENTEDOR.SysSet;
 
 namespace ZENTEDOR
 {
@@ -39,6 +42,8 @@ namespace ZENTEDOR
         private BarButtonItem barBtnReCharge;
         private BarButtonItem barBtnCheckOut;
         private BarButtonItem barBtnQryOnLive;
+        private BarButtonItem barBtnBak;
+        private Timer timerBak;
 
         public frmMain()
         {
@@ -61,6 +66,7 @@ namespace ZENTEDOR
             barBtnReCharge.Caption = CConfig.getStrText(1074);
             barBtnCheckOut.Caption = CConfig.getStrText(1075);
             barBtnQryOnLive.Caption = CConfig.getStrText(1076);
+            barBtnBak.Caption = CConfig.getStrText(1085);
         }
 
         /// <summary>
@@ -242,6 +248,114 @@ namespace ZENTEDOR
             frm.Activate();
         }
 
+        private void barBtnBak_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            frmSetBak.getClass().InitForm(CConfig.getClass().getSysInfo().BakParam);
+            frmSetBak.getClass().ShowDialog();
+            frmSetBak.CloseForm();
+        }
+
+        /// <summary>
+        /// 备份数据库到指定文件，目录不存在时创建
+        /// </summary>
+        public bool BackUpDB(string sFile)
+        {
+            try
+            {
+                sFile = Path.GetFullPath(sFile.Replace('\\', Path.DirectorySeparatorChar));
+                Directory.CreateDirectory(Path.GetDirectoryName(sFile));
+                File.Copy(CSqlite.getDbFile(), sFile, true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                CToolunit.showMessHintError(ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 选择备份文件恢复数据库；取消或失败返回false
+        /// </summary>
+        public bool RestoreDB()
+        {
+            using (OpenFileDialog Dlg = new OpenFileDialog())
+            {
+                Dlg.Filter = CConfig.getStrText(1149) + " (*.bak)|*.bak";
+                if (Dlg.ShowDialog() != DialogResult.OK) return false;
+                return RestoreDB(Dlg.FileName);
+            }
+        }
+
+        public bool RestoreDB(string sFile)
+        {
+            try
+            {
+                CSqlite.getClass().Close();
+                File.Copy(sFile, CSqlite.getDbFile(), true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                CToolunit.showMessHintError(ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 自动备份是否到期：the last time the schedule fell due, at or before Now, is later than
+        /// LastBakTime. BakCycle as frmSetBak lists it: 0 off, 1 monthly on day BakDay_Week+1,
+        /// 2 weekly on the weekday BakDay_Week (0 is Sunday), 3 daily; at StartHour:StartMin.
+        /// </summary>
+        public static bool IsBakDue(CParam_Bak Param, DateTime Now)
+        {
+            DateTime Due = Now.Date.AddHours(Param.StartHour).AddMinutes(Param.StartMin);
+            switch (Param.BakCycle)
+            {
+                case 1:
+                    Due = Due.AddDays(Param.BakDay_Week + 1 - Now.Day);
+                    if (Due > Now) Due = Due.AddMonths(-1);
+                    break;
+                case 2:
+                    Due = Due.AddDays(Param.BakDay_Week - (int)Now.DayOfWeek);
+                    if (Due > Now) Due = Due.AddDays(-7);
+                    break;
+                case 3:
+                    if (Due > Now) Due = Due.AddDays(-1);
+                    break;
+                default:
+                    return false;
+            }
+            return Param.LastBakTime < Due;
+        }
+
+        /// <summary>
+        /// 自动备份：每分钟检查一次备份计划
+        /// </summary>
+        private void timerBak_Tick(object sender, EventArgs e)
+        {
+            timerBak.Stop();
+            try
+            {
+                CParam_Bak Param = CConfig.getClass().getSysInfo().BakParam;
+                DateTime Now = DateTime.Now;
+                if (Param == null || !IsBakDue(Param, Now)) return;
+                if (BackUpDB(string.Format(@"{0}\{1}.bak", Param.BakDir, Now.ToString("yyyyMMddHHmmss"))))
+                {
+                    Param.LastBakTime = Now;
+                    CSysParamDB.getClass().UpdBakParam(Param);
+                }
+            }
+            catch (Exception ex)
+            {
+                CToolunit.showMessHintError(ex.Message);
+            }
+            finally
+            {
+                timerBak.Start();
+            }
+        }
+
         private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
         {
             m_frm = null;
@@ -287,6 +401,7 @@ namespace ZENTEDOR
             this.barBtnReCharge = NewBarItem("barBtnReCharge", this.barBtnReCharge_ItemClick);
             this.barBtnCheckOut = NewBarItem("barBtnCheckOut", this.barBtnCheckOut_ItemClick);
             this.barBtnQryOnLive = NewBarItem("barBtnQryOnLive", this.barBtnQryOnLive_ItemClick);
+            this.barBtnBak = NewBarItem("barBtnBak", this.barBtnBak_ItemClick);
             // 
             // barManager1
             // 
@@ -305,6 +420,13 @@ namespace ZENTEDOR
             this.treeMain.HideSelection = false;
             this.treeMain.Name = "treeMain";
             this.treeMain.Size = new Size(300, 600);
+            // 
+            // timerBak
+            // 
+            this.timerBak = new Timer(this.components);
+            this.timerBak.Interval = 60000;
+            this.timerBak.Tick += new EventHandler(this.timerBak_Tick);
+            this.timerBak.Start();
             // 
             // frmMain
             // 

@@ -210,28 +210,39 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class ButtonEdit : TextEdit
+    /// <summary>
+    /// A text box with a button beside it; Text is the text box's.
+    /// </summary>
+    public class ButtonEdit : UserControl
     {
-        public ButtonEdit() : this(new RepositoryItemButtonEdit())
-        {
-        }
+        private readonly TextBox m_Text = new TextBox();
+        private readonly RepositoryItemButtonEdit m_Properties = new RepositoryItemButtonEdit();
 
-        protected ButtonEdit(RepositoryItemButtonEdit Properties) : base(Properties)
+        public ButtonEdit()
         {
+            m_Properties.Owner = m_Text;
+            m_Text.Dock = DockStyle.Fill;
             Button Btn = new Button();
             Btn.Text = "...";
-            Btn.Width = 24;
+            Btn.Width = 28;
             Btn.Dock = DockStyle.Right;
-            Btn.Cursor = Cursors.Default;
             Btn.Click += delegate
             {
-                EditorButton Pressed = this.Properties.Buttons.Count > 0 ? this.Properties.Buttons[0] : new EditorButton();
+                EditorButton Pressed = m_Properties.Buttons.Count > 0 ? m_Properties.Buttons[0] : new EditorButton();
                 if (ButtonClick != null) ButtonClick(this, new ButtonPressedEventArgs(Pressed));
             };
+            Controls.Add(m_Text);
             Controls.Add(Btn);
+            Height = m_Text.PreferredHeight;
         }
 
-        public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
+        public RepositoryItemButtonEdit Properties { get { return m_Properties; } }
+
+        public override string Text
+        {
+            get { return m_Text.Text; }
+            set { m_Text.Text = value; }
+        }
 
         public event ButtonPressedEventHandler ButtonClick;
     }
