@@ -43,6 +43,7 @@ namespace ZENTEDOR
         private BarButtonItem barBtnCheckOut;
         private BarButtonItem barBtnQryOnLive;
         private BarButtonItem barBtnBak;
+        private BarButtonItem barBtnFunCard;
         private Timer timerBak;
 
         public frmMain()
@@ -67,6 +68,7 @@ namespace ZENTEDOR
             barBtnCheckOut.Caption = CConfig.getStrText(1075);
             barBtnQryOnLive.Caption = CConfig.getStrText(1076);
             barBtnBak.Caption = CConfig.getStrText(1085);
+            barBtnFunCard.Caption = CConfig.getStrText(1084);
         }
 
         /// <summary>
@@ -248,6 +250,13 @@ namespace ZENTEDOR
             frm.Activate();
         }
 
+        private void barBtnFunCard_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            frmMakeCardFun frm = frmMakeCardFun.getClass(this);
+            frm.Show();
+            frm.Activate();
+        }
+
         private void barBtnBak_ItemClick(object sender, ItemClickEventArgs e)
         {
             frmSetBak.getClass().InitForm(CConfig.getClass().getSysInfo().BakParam);
@@ -401,6 +410,7 @@ namespace ZENTEDOR
             this.barBtnReCharge = NewBarItem("barBtnReCharge", this.barBtnReCharge_ItemClick);
             this.barBtnCheckOut = NewBarItem("barBtnCheckOut", this.barBtnCheckOut_ItemClick);
             this.barBtnQryOnLive = NewBarItem("barBtnQryOnLive", this.barBtnQryOnLive_ItemClick);
+            this.barBtnFunCard = NewBarItem("barBtnFunCard", this.barBtnFunCard_ItemClick);
             this.barBtnBak = NewBarItem("barBtnBak", this.barBtnBak_ItemClick);
             // 
             // barManager1

@@ -9,11 +9,12 @@ namespace ZENTEDOR.Tests
     public class FunCardTests
     {
         private readonly CCardOP m_CardOP = CCardOP.getClass();
-        private readonly CFunCardDB m_FunCardDB = CFunCardDB.getClass();
+        private readonly CFunCardDB m_FunCardDB;
 
         public FunCardTests()
         {
             TestEnv.Init();
+            m_FunCardDB = CFunCardDB.getClass();
         }
 
         private static string Plain(string s)

@@ -18,6 +18,7 @@ namespace ZENTEDOR.Tests
     {
         private static readonly BlockingCollection<Action> s_Work = new BlockingCollection<Action>();
         private static readonly List<KeyValuePair<Type, Action<Form>>> s_WhenShown = new List<KeyValuePair<Type, Action<Form>>>();
+        private static ExceptionDispatchInfo s_Error = null;
         public static readonly List<string> Messages = new List<string>();
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
 
@@ -48,9 +49,11 @@ namespace ZENTEDOR.Tests
                 {
                     try { TestEnv.Init(); Work(); Application.DoEvents(); }
                     catch (Exception e) { Error = ExceptionDispatchInfo.Capture(e); }
-                    finally { Done.Set(); }
+                    Error = s_Error ?? Error;
+                    s_Error = null;
+                    Done.Set();
                 });
-                Assert(Done.Wait(TimeSpan.FromMinutes(2)), "the window work did not end");
+                Assert(Done.Wait(TimeSpan.FromSeconds(60)), "the window work did not end");
             }
             if (Error != null) Error.Throw();
         }
@@ -87,7 +90,11 @@ namespace ZENTEDOR.Tests
                 Action<Form> Act = s_WhenShown[i].Value;
                 s_WhenShown.RemoveAt(i);
                 // Posted, not run in the tick: the timer does not tick again while its tick runs.
-                f.BeginInvoke((MethodInvoker)(() => Act(f)));
+                f.BeginInvoke((MethodInvoker)(() =>
+                {
+                    try { Act(f); }
+                    catch (Exception e) { s_Error = s_Error ?? ExceptionDispatchInfo.Capture(e); f.Close(); }
+                }));
             }
         }
 
@@ -96,7 +103,11 @@ namespace ZENTEDOR.Tests
         /// </summary>
         public static T Ctl<T>(object Owner, string sName)
         {
-            return (T)Owner.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Owner);
+            for (Type t = Owner.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo Field = t.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (Field != null) return (T)Field.GetValue(Owner);
+            }
         }
 
         public static void Click(object Owner, string sButton)
