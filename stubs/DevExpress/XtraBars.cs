@@ -146,14 +146,21 @@ namespace DevExpress.XtraBars
             foreach (Bar oBar in m_Bars)
             {
                 if (oBar.DockStyle != BarDockStyle.Top) continue;
+                // Buttons that do not fit in one row wrap to the next, and the dock grows to hold them.
                 ToolStrip Strip = new ToolStrip();
                 Strip.Name = oBar.BarName;
-                Strip.Dock = DockStyle.Fill;
+                Strip.Dock = DockStyle.Top;
+                Strip.LayoutStyle = ToolStripLayoutStyle.Flow;
                 Strip.GripStyle = ToolStripGripStyle.Hidden;
                 foreach (LinkPersistInfo Link in oBar.LinksPersistInfo) Strip.Items.Add(Link.Item.NewButton());
                 BarDockControl Top = m_DockControls.Find(d => d.Dock == DockStyle.Top);
-                if (Top != null) Top.Controls.Add(Strip);
-                else if (Form != null) { Strip.Dock = DockStyle.Top; Form.Controls.Add(Strip); }
+                if (Top != null)
+                {
+                    Top.AutoSize = true;
+                    Top.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+                    Top.Controls.Add(Strip);
+                }
+                else if (Form != null) Form.Controls.Add(Strip);
             }
         }
     }
