@@ -24,7 +24,7 @@ namespace ZENTEDOR
             string sDir = Environment.GetEnvironmentVariable("ZENTEDOR_READER");
             if (string.IsNullOrEmpty(sDir))
             {
-                sDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "reader");
+                sDir = Path.Combine(Path.GetDirectoryName(typeof(CMFReader).Assembly.Location), "reader");
             }
             return sDir;
         }

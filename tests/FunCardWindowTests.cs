@@ -45,6 +45,8 @@ namespace ZENTEDOR.Tests
         /// </summary>
         private static void MakeCard(frmMakeCardFun frm, params int[] CardNames)
         {
+            Application.DoEvents();
+            Grid(frm).CurrentCell = Row(frm, CardNames[0]).Cells[0];
             Grid(frm).ClearSelection();
             foreach (int iName in CardNames) Row(frm, iName).Selected = true;
             TestEnv.PutNewCard();
@@ -59,6 +61,8 @@ namespace ZENTEDOR.Tests
             string[][] Rows = null;
             Ui.WhenShown<frmReadFunCard>(f =>
             {
+                Ui.Click(f, "btnRead");
+                Application.DoEvents();
                 Rows = Grid(f).Rows.Cast<DataGridViewRow>().Select(r => new[] { Convert.ToString(r.Cells[0].Value), Convert.ToString(r.Cells[1].Value) }).ToArray();
                 f.Close();
             });

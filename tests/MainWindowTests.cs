@@ -54,9 +54,20 @@ namespace ZENTEDOR.Tests
             Ui.Tool(frmMain.getClass(), sItem);
         }
 
-        private DataRow[] Details(string sBillCode, byte mType)
+        /// <summary>
+        /// The house's open bill is on the card sSN, which is on the reader with the bill number
+        /// and fMoney, and the bill has one detail of mType with fMoney.
+        /// </summary>
+        private void AssertBillOnCard(string sHouseNO, string sSN, byte mType, double fMoney)
         {
-            return m_BillDB.getDetailByBillCode(sBillCode).Rows.Cast<DataRow>().Where(r => Convert.ToInt32(r["mType"]) == mType).ToArray();
+            TBill Bill = new TBill();
+            Assert.True(m_BillDB.getBillByHoseNO(sHouseNO, ref Bill));
+            Assert.Equal(sSN, Bill.CardSN);
+            DataRow Detail = m_BillDB.getDetailByBillCode(Bill.BillCode).Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["mType"]) == mType);
+            Assert.Equal(fMoney, Convert.ToDouble(Detail["Money"]));
+            TUserCardInfo Card = TestEnv.ReadCard();
+            Assert.Equal(CCardOP.getClass().getBCode(Bill.BillCode), Card.BCode);
+            Assert.Equal(fMoney, Card.CardMoney);
         }
 
         [Fact]
@@ -86,13 +97,7 @@ namespace ZENTEDOR.Tests
             THouse House = new THouse();
             Assert.True(CHouseDB.getClass().getHouseByNO(sHouseNO, ref House));
             Assert.Equal(12345u, House.MeterSN);
-            TBill Bill = new TBill();
-            Assert.True(m_BillDB.getBillByHoseNO(sHouseNO, ref Bill));
-            Assert.Equal(sSN, Bill.CardSN);
-            Assert.Equal(40, Convert.ToDouble(Details(Bill.BillCode, CBillDB.C_mType_PreStore_New).Single()["Money"]));
-            TUserCardInfo Card = TestEnv.ReadCard();
-            Assert.Equal(CCardOP.getClass().getBCode(Bill.BillCode), Card.BCode);
-            Assert.Equal(40, Card.CardMoney);
+            AssertBillOnCard(sHouseNO, sSN, CBillDB.C_mType_PreStore_New, 40);
         }
 
         [Fact]
@@ -108,13 +113,7 @@ namespace ZENTEDOR.Tests
                 MakeCard(sHouseNO, "barBtnReissueCard", "15");
             });
 
-            TBill Bill = new TBill();
-            Assert.True(m_BillDB.getBillByHoseNO(sHouseNO, ref Bill));
-            Assert.Equal(sNewSN, Bill.CardSN);
-            Assert.Equal(15, Convert.ToDouble(Details(Bill.BillCode, CBillDB.C_mType_PreStroe_Reissue).Single()["Money"]));
-            TUserCardInfo Card = TestEnv.ReadCard();
-            Assert.Equal(CCardOP.getClass().getBCode(Bill.BillCode), Card.BCode);
-            Assert.Equal(15, Card.CardMoney);
+            AssertBillOnCard(sHouseNO, sNewSN, CBillDB.C_mType_PreStroe_Reissue, 15);
         }
 
         [Fact]

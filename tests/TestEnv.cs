@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-
 namespace ZENTEDOR.Tests
 {
     /// <summary>

@@ -30,7 +30,7 @@ namespace SqliteAccess
         /// </summary>
         public static string getAppDir()
         {
-            return AppDomain.CurrentDomain.BaseDirectory;
+            return Path.GetDirectoryName(typeof(CSqlite).Assembly.Location);
         }
 
         /// <summary>
