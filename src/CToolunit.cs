@@ -42,10 +42,8 @@ namespace ZENTEDOR
             byte[] Buff = new byte[sHex.Length / 2];
             for (int i = 0; i < Buff.Length; i++)
             {
-                int hi = Uri.IsHexDigit(sHex[2 * i]) ? Convert.ToInt32(sHex.Substring(2 * i, 1), 16) : -1;
-                int lo = Uri.IsHexDigit(sHex[2 * i + 1]) ? Convert.ToInt32(sHex.Substring(2 * i + 1, 1), 16) : -1;
-                if (hi < 0 || lo < 0) return null;
-                Buff[i] = (byte)(hi << 4 | lo);
+                if (!Uri.IsHexDigit(sHex[2 * i]) || !Uri.IsHexDigit(sHex[2 * i + 1])) return null;
+                Buff[i] = Convert.ToByte(sHex.Substring(2 * i, 2), 16);
             }
             return Buff;
         }
