@@ -11,14 +11,6 @@ namespace ZENTEDOR.Tests
             TestEnv.Init();
         }
 
-        private TUserCardInfo ReadCard()
-        {
-            TUserCardInfo Card = new TUserCardInfo();
-            string sError = "";
-            Assert.True(m_CardOP.ReadUserCard(ref Card, ref sError), sError);
-            return Card;
-        }
-
         [Fact]
         public void NewCardIsReadBackAndCannotBeIssuedTwice()
         {
@@ -26,14 +18,14 @@ namespace ZENTEDOR.Tests
             string sError = "";
             Assert.True(m_CardOP.NewCard(2612130007, 4242, 50.25, ref sError), sError);
 
-            TUserCardInfo Card = ReadCard();
+            TUserCardInfo Card = TestEnv.ReadCard();
             Assert.Equal(sSN, Card.CardSN);
             Assert.Equal(2612130007u, Card.BCode);
             Assert.Equal(50.25, Card.CardMoney);
 
             Assert.False(m_CardOP.NewCard(2612130008, 4242, 10, ref sError));
             Assert.Equal(CConfig.getStrText(3047), sError);
-            Assert.Equal(2612130007u, ReadCard().BCode);
+            Assert.Equal(2612130007u, TestEnv.ReadCard().BCode);
         }
 
         [Fact]
@@ -45,7 +37,7 @@ namespace ZENTEDOR.Tests
             Assert.True(m_CardOP.NewCard(2612130009, 1, 20, ref sError), sError);
 
             Assert.True(m_CardOP.WriteMoney(20, 55.5, ref errCode));
-            Assert.Equal(55.5, ReadCard().CardMoney);
+            Assert.Equal(55.5, TestEnv.ReadCard().CardMoney);
         }
 
         [Fact]
