@@ -33,7 +33,14 @@ namespace ZENTEDOR.Tests
             Ui.Run(() =>
             {
                 Bill = TestEnv.IssueCard(30);
-                frmReCharge frm = OpenReCharge("20.5", "50");
+                frmReCharge frm = OpenReCharge("7", "50");
+                TextBox Amount = Ui.Ctl<TextBox>(frm, "edtCharge"), Changes = Ui.Ctl<TextBox>(frm, "edtChanges");
+                Amount.SelectAll();
+                Ui.Type(Amount, "\b");
+                Assert.Equal(new[] { "0.00", "50" }, new[] { Amount.Text, Changes.Text });
+                Ui.Type(Amount, "20x.5");
+                Assert.Equal(new[] { "20.5", "29.5" }, new[] { Amount.Text, Changes.Text });
+                Assert.True(frm.Visible);
                 Ui.Click(frm, "btnConfirm");
                 Assert.False(frm.Visible);
             });

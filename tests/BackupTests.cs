@@ -55,6 +55,7 @@ namespace ZENTEDOR.Tests
                 Ui.Ctl<ComboBox>(frm, "cmbType").SelectedIndex = 2;
                 Ui.Ctl<ComboBox>(frm, "cmbDay_Week").SelectedIndex = 3;
                 Ui.Ctl<TextBox>(frm, "edtStartTime").Text = "08:30";
+                Ui.Ctl<TextBox>(frm, "edtStartTime").Text = "99:99";
                 Ui.Ctl<Control>(frm, "btnEdtDir").Text = sDir;
                 Ui.Click(frm, "btnSave");
                 Assert.Equal(CConfig.getStrText(3137), Ui.LastMessage());

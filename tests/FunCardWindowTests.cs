@@ -165,14 +165,19 @@ namespace ZENTEDOR.Tests
                 Assert.Equal(20, TestEnv.ReadCard().CardMoney);
 
                 double fSOS = CFunCardDB.getClass().getParam_SOS().Value;
-                SetParam<frmUpdParam>(frm, 3102, f =>
+                // Not a number, below 0, with a group separator, and over the card's field times 100.
+                foreach (string sValue in new[] { "abc", "-5", "12,5", "50000000" })
                 {
-                    Ui.Ctl<TextBox>(f, "edtValue1").Text = "abc";
-                    Ui.Click(f, "btnConfirm");
-                    Assert.True(f.Visible);
-                });
-                Assert.Equal(string.Format(CConfig.getStrText(3143), CConfig.getStrText(3101)), Ui.LastMessage());
-                Assert.Equal(fSOS, CFunCardDB.getClass().getParam_SOS().Value);
+                    Ui.Messages.Clear();
+                    SetParam<frmUpdParam>(frm, 3102, f =>
+                    {
+                        Ui.Ctl<TextBox>(f, "edtValue1").Text = sValue;
+                        Ui.Click(f, "btnConfirm");
+                        Assert.True(f.Visible);
+                    });
+                    Assert.Equal(string.Format(CConfig.getStrText(3143), CConfig.getStrText(3101)), Ui.LastMessage());
+                    Assert.Equal(fSOS, CFunCardDB.getClass().getParam_SOS().Value);
+                }
                 frm.Close();
             });
         }

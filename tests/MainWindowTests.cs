@@ -71,16 +71,19 @@ namespace ZENTEDOR.Tests
         }
 
         [Fact]
-        public void NewCardForAHouseMadeInTheMainWindow()
+        public void GroupsAndHousesAreAddedEditedAndDeletedInTheMainWindow()
         {
-            string sHouseNO = TestEnv.NewHouseNO(), sGroup = "Group " + sHouseNO, sSN = null;
+            string sHouseNO = TestEnv.NewHouseNO(), sGroup = "Group " + sHouseNO;
+            THouse House = new THouse();
             Ui.Run(() =>
             {
                 frmMain Main = frmMain.getClass();
                 Main.Show();
-                Ui.WhenShown<frmGroup>(f => { Ui.Ctl<TextBox>(f, "edtGroupName").Text = sGroup; Ui.Click(f, "btnConfirm"); });
+                Ui.WhenShown<frmGroup>(f => { Ui.Ctl<TextBox>(f, "edtGroupName").Text = "New group"; Ui.Click(f, "btnConfirm"); });
                 Ui.Tool(Main, "barBtnAddGroup");
-                Tree().SelectedNode = Tree().Nodes.Cast<TreeNode>().Single(n => n.Text == sGroup);
+                Tree().SelectedNode = Tree().Nodes.Cast<TreeNode>().Last(n => n.Text == "New group");
+                Ui.WhenShown<frmGroup>(f => { Ui.Ctl<TextBox>(f, "edtGroupName").Text = sGroup; Ui.Click(f, "btnConfirm"); });
+                Ui.Tool(Main, "barBtnUpdGroup");
                 Ui.WhenShown<frmHouse>(f =>
                 {
                     Ui.Ctl<TextBox>(f, "edtHouseNO").Text = sHouseNO;
@@ -88,15 +91,45 @@ namespace ZENTEDOR.Tests
                     Ui.Click(f, "btnConfirm");
                 });
                 Ui.Tool(Main, "barBtnAddHouse");
+                Select(sHouseNO);
+                Ui.WhenShown<frmHouse>(f => { Ui.Ctl<TextBox>(f, "edtMeterSN").Text = "54321"; Ui.Click(f, "btnConfirm"); });
+                Ui.Tool(Main, "barBtnUpdHouse");
+                Assert.Equal(sGroup, Tree().Nodes.Find(sHouseNO, true).Single().Parent.Text);
 
+                Ui.WhenShown<frmHouse>(f =>
+                {
+                    Ui.Ctl<TextBox>(f, "edtHouseNO").Text = sHouseNO;
+                    Ui.Ctl<TextBox>(f, "edtMeterSN").Text = "1";
+                    Ui.Click(f, "btnConfirm");
+                    f.Close();
+                });
+                Ui.Tool(Main, "barBtnAddHouse");
+                Assert.Equal(string.Format(CConfig.getStrText(3129), sHouseNO), Ui.LastMessage());
+                Assert.True(CHouseDB.getClass().getHouseByNO(sHouseNO, ref House));
+
+                Ui.Answers.Enqueue(DialogResult.Yes);
+                Ui.Tool(Main, "barBtnDelHouse");
+                Ui.Answers.Enqueue(DialogResult.Yes);
+                Ui.Tool(Main, "barBtnDelGroup");
+                Assert.DoesNotContain(Tree().Nodes.Cast<TreeNode>(), n => n.Text == sGroup);
+            });
+
+            Assert.Equal(54321u, House.MeterSN);
+            Assert.False(CHouseDB.getClass().ExsitHouseNO(sHouseNO));
+        }
+
+        [Fact]
+        public void NewCardForAHouseMadeInTheMainWindow()
+        {
+            string sHouseNO = null, sSN = null;
+            Ui.Run(() =>
+            {
+                sHouseNO = AddHouse();
                 sSN = TestEnv.PutNewCard();
                 MakeCard(sHouseNO, "barBtnNewCard", "40");
                 Assert.Contains("Bob [" + CConfig.getStrText(Constant.EStrText.S_NOFREE) + "]", Tree().Nodes.Find(sHouseNO, true).Single().Text);
             });
 
-            THouse House = new THouse();
-            Assert.True(CHouseDB.getClass().getHouseByNO(sHouseNO, ref House));
-            Assert.Equal(12345u, House.MeterSN);
             AssertBillOnCard(sHouseNO, sSN, CBillDB.C_mType_PreStore_New, 40);
         }
 

@@ -132,6 +132,24 @@ namespace ZENTEDOR.Tests
             }
         }
 
+        /// <summary>
+        /// Types sKeys into the control as the keyboard does, each one's key down, character and key
+        /// up; '\b' is Backspace.
+        /// </summary>
+        public static void Type(Control Ctl, string sKeys)
+        {
+            MethodInfo WndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (char c in sKeys)
+            {
+                int Key = (int)(c == '\b' ? Keys.Back : c == '.' ? Keys.OemPeriod : (Keys)char.ToUpper(c));
+                foreach (int[] Msg in new[] { new[] { 0x100, Key }, new[] { 0x102, c }, new[] { 0x101, Key } })
+                {
+                    try { WndProc.Invoke(Ctl, new object[] { Message.Create(Ctl.Handle, Msg[0], (IntPtr)Msg[1], IntPtr.Zero) }); }
+                    catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+                }
+            }
+        }
+
         public static string LastMessage()
         {
             return Messages.Count > 0 ? Messages[Messages.Count - 1] : null;

@@ -93,20 +93,13 @@ namespace ZENTEDOR.SysSet
         }
 
         /// <summary>
-        /// "HH:mm" into hour and minute; other text is refused with a message.
+        /// The editor's time of day into hour and minute.
         /// </summary>
-        private bool getTime(TimeSpanEdit edt, Label lb, ref uint Hour, ref uint Min)
+        private void getTime(TimeSpanEdit edt, ref uint Hour, ref uint Min)
         {
-            TimeSpan Time;
-            if (TimeSpan.TryParseExact(Convert.ToString(edt.EditValue).Trim(), @"h\:mm", null, out Time))
-            {
-                Hour = (uint)Time.Hours;
-                Min = (uint)Time.Minutes;
-                return true;
-            }
-            CToolunit.showMessHintError(string.Format(CConfig.getStrText(3143), lb.Text));
-            edt.Focus();
-            return false;
+            TimeSpan Time = (TimeSpan)edt.EditValue;
+            Hour = (uint)Time.Hours;
+            Min = (uint)Time.Minutes;
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
@@ -118,8 +111,8 @@ namespace ZENTEDOR.SysSet
             }
             CTariffs Data = new CTariffs();
             Data.RateNO = (uint)cmbRate.SelectedIndex;
-            if (!getTime(edtStart, lbStart, ref Data.StartTime_Hour, ref Data.StartTime_Min)) return;
-            if (!getTime(edtEnd, lbEnd, ref Data.EndTime_Hour, ref Data.EndTime_Min)) return;
+            getTime(edtStart, ref Data.StartTime_Hour, ref Data.StartTime_Min);
+            getTime(edtEnd, ref Data.EndTime_Hour, ref Data.EndTime_Min);
             m_TariffsDB.Add2TB(Data, m_Tb);
             FillRow(m_Tb.Rows[m_Tb.Rows.Count - 1]);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ZENTEDOR.DB;
@@ -64,34 +65,40 @@ namespace ZENTEDOR.SysSet
         }
 
         /// <summary>
-        /// The edit's number; text that is not a number is refused with a message.
+        /// The edit's number, which the card holds times Scale in an unsigned 32-bit field; text
+        /// that is no such number (negative, too large, or with group separators) is refused with
+        /// a message.
         /// </summary>
-        protected bool getNumber(TextEdit edt, Label lb, ref double Value)
+        protected bool getNumber(TextEdit edt, Label lb, double Scale, ref double Value)
         {
-            if (double.TryParse(edt.Text.Trim(), out Value)) return true;
+            if (double.TryParse(edt.Text.Trim(), NumberStyles.Float, CultureInfo.CurrentCulture, out Value) &&
+                Value >= 0 && Value * Scale <= uint.MaxValue) return true;
             CToolunit.showMessHintError(string.Format(CConfig.getStrText(3143), lb.Text));
             edt.SelectAll();
             edt.Focus();
             return false;
         }
 
-        private void InitForm(int iTitle, string sName, double Value, Action<double> Set)
+        private void InitForm(int iTitle, string sName, double Value, double Scale, Action<double> Set)
         {
             Init(iTitle, sName, Value, null, null, () =>
             {
                 double v = 0;
-                if (!getNumber(edtValue1, lbValue1, ref v)) return false;
+                if (!getNumber(edtValue1, lbValue1, Scale, ref v)) return false;
                 Set(v);
                 return true;
             });
         }
 
+        /// <summary>
+        /// Two amounts, each held times 100 on the card.
+        /// </summary>
         private void InitForm(int iTitle, string sName1, double Value1, string sName2, double Value2, Action<double, double> Set)
         {
             Init(iTitle, sName1, Value1, sName2, Value2, () =>
             {
                 double v1 = 0, v2 = 0;
-                if (!getNumber(edtValue1, lbValue1, ref v1) || !getNumber(edtValue2, lbValue2, ref v2)) return false;
+                if (!getNumber(edtValue1, lbValue1, 100, ref v1) || !getNumber(edtValue2, lbValue2, 100, ref v2)) return false;
                 Set(v1, v2);
                 return true;
             });
@@ -99,17 +106,17 @@ namespace ZENTEDOR.SysSet
 
         public void InitForm(CParam_OneDec Data)
         {
-            InitForm(3066, CConfig.getStrText(3075), Data.Value, v => Data.Value = v);
+            InitForm(3066, CConfig.getStrText(3075), Data.Value, 100, v => Data.Value = v);
         }
 
         public void InitForm(CParam_OneDecTime Data)
         {
-            InitForm(3098, CConfig.getStrText(3097), Data.Value, v => Data.Value = v);
+            InitForm(3098, CConfig.getStrText(3097), Data.Value, 1, v => Data.Value = v);
         }
 
         public void InitForm(CParam_SOS Data)
         {
-            InitForm(3102, CConfig.getStrText(3101), Data.Value, v => Data.Value = v);
+            InitForm(3102, CConfig.getStrText(3101), Data.Value, 100, v => Data.Value = v);
         }
 
         public void InitForm(CParam_Alarm Data)

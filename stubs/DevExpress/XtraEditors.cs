@@ -1,10 +1,12 @@
 // Stand-in for the DevExpress editors, over plain Windows Forms: SimpleButton is a button, TextEdit
-// and MemoEdit are text boxes, ComboBoxEdit is a drop-down list, ButtonEdit is a text box with a
-// button, TimeSpanEdit holds its EditValue as "HH:mm" text. Properties keeps what is set on it.
+// and MemoEdit are text boxes (a Numeric mask keeps a number in them), ComboBoxEdit is a drop-down
+// list, ButtonEdit is a text box with a button, TimeSpanEdit holds a time of day shown as "HH:mm".
+// Properties keeps what is set on it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -181,6 +183,10 @@ namespace DevExpress.XtraEditors
     public class TextEdit : TextBox
     {
         private readonly RepositoryItemTextEdit m_Properties;
+        /// <summary>
+        /// The last text taken; a Numeric mask goes back to it when an edit makes no number.
+        /// </summary>
+        private string m_Held = "";
 
         public TextEdit() : this(new RepositoryItemTextEdit())
         {
@@ -198,6 +204,27 @@ namespace DevExpress.XtraEditors
         {
             get { return Text; }
             set { Text = Convert.ToString(value); }
+        }
+
+        /// <summary>
+        /// With a Numeric mask the text is a number whenever a handler reads it: an edit that makes
+        /// no number is undone, and a cleared field holds 0 in the EditMask's form ("f2": 0.00),
+        /// selected, so that typing goes on from there.
+        /// </summary>
+        protected override void OnTextChanged(EventArgs e)
+        {
+            double Number;
+            if (m_Properties.Mask.MaskType == MaskType.Numeric &&
+                !double.TryParse(Text, NumberStyles.Float, CultureInfo.CurrentCulture, out Number))
+            {
+                bool blnCleared = Text.Trim().Length == 0;
+                int Caret = Math.Max(0, SelectionStart - (Text.Length - m_Held.Length));
+                Text = blnCleared ? 0.0.ToString(m_Properties.Mask.EditMask) : m_Held;
+                if (blnCleared) SelectAll(); else SelectionStart = Math.Min(Caret, Text.Length);
+                return;
+            }
+            m_Held = Text;
+            base.OnTextChanged(e);
         }
     }
 
@@ -248,10 +275,14 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>
-    /// Holds its value as "HH:mm" text; a TimeSpan or DateTime given to EditValue is written so.
+    /// Holds a time of day, hours 0-23 and minutes 0-59, as its EditValue (a TimeSpan) and shows it
+    /// as "HH:mm". Text or a value that is no such time is not taken: the last time is kept, and
+    /// shown again when the editor is left.
     /// </summary>
     public class TimeSpanEdit : TextEdit
     {
+        private TimeSpan m_Time = TimeSpan.Zero;
+
         public TimeSpanEdit() : base(new RepositoryItemTimeSpanEdit())
         {
         }
@@ -260,7 +291,7 @@ namespace DevExpress.XtraEditors
 
         public override object EditValue
         {
-            get { return Text; }
+            get { return m_Time; }
             set
             {
                 if (value is TimeSpan)
@@ -269,7 +300,29 @@ namespace DevExpress.XtraEditors
                     Text = ((DateTime)value).ToString("HH:mm");
                 else
                     Text = Convert.ToString(value);
+                Text = m_Time.ToString(@"hh\:mm");
             }
+        }
+
+        /// <summary>
+        /// "H:mm" text of a time of day is taken as the time.
+        /// </summary>
+        protected override void OnTextChanged(EventArgs e)
+        {
+            string[] Parts = Text.Trim().Split(':');
+            int Hour, Min;
+            if (Parts.Length == 2 && int.TryParse(Parts[0], NumberStyles.None, CultureInfo.InvariantCulture, out Hour) &&
+                int.TryParse(Parts[1], NumberStyles.None, CultureInfo.InvariantCulture, out Min) && Hour < 24 && Min < 60)
+            {
+                m_Time = new TimeSpan(Hour, Min, 0);
+            }
+            base.OnTextChanged(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            Text = m_Time.ToString(@"hh\:mm");
+            base.OnLeave(e);
         }
     }
 
