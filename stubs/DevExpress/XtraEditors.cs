@@ -309,13 +309,8 @@ namespace DevExpress.XtraEditors
         /// </summary>
         protected override void OnTextChanged(EventArgs e)
         {
-            string[] Parts = Text.Trim().Split(':');
-            int Hour, Min;
-            if (Parts.Length == 2 && int.TryParse(Parts[0], NumberStyles.None, CultureInfo.InvariantCulture, out Hour) &&
-                int.TryParse(Parts[1], NumberStyles.None, CultureInfo.InvariantCulture, out Min) && Hour < 24 && Min < 60)
-            {
-                m_Time = new TimeSpan(Hour, Min, 0);
-            }
+            TimeSpan Time;
+            if (TimeSpan.TryParseExact(Text.Trim(), @"h\:m", CultureInfo.InvariantCulture, out Time)) m_Time = Time;
             base.OnTextChanged(e);
         }
 
