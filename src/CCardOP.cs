@@ -279,7 +279,7 @@ namespace ZENTEDOR
                 // The result of this clear is discarded, so errCode still holds the backup-write
                 // failure for the caller.
                 byte clrErrCode = 0;
-                ClearCardData(6, 0, 1, ref clrErrCode);
+                ClearCardData(6, 1, 1, ref clrErrCode);
                 return false;
             }
             return true;        

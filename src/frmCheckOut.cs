@@ -223,7 +223,7 @@ namespace ZENTEDOR
                 BillDetail.UpdateTime = DateTime.Now;
                 BillDetail.CardSN = m_Card.CardSN;
                 // The card is already cleared here. The flag marks that a transaction is open, so
-                // the catch rolls back only when one was begun.
+                // the catch rolls back only when one was begun and not yet committed.
                 m_BillDB.getSqlite().BeginTransaction();
                 falg = true;
                 m_BillDB.AddDetail(BillDetail);
@@ -234,6 +234,7 @@ namespace ZENTEDOR
                    m_BillDB.UpdState(m_Bill.BillCode, CBillDB.C_Bill_CheckOuted);
 
                 m_BillDB.getSqlite().Commit();
+                falg = false;
 
                 CMFReader.Buzzer(true);
 

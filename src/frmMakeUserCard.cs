@@ -461,6 +461,11 @@ namespace ZENTEDOR
                 this.edtReceived.SelectAll();
                 this.edtReceived.Focus();
             }
+            else
+            {
+                // A new prepaid amount changes the change too.
+                this.edtReceived_KeyUp(sender, e);
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -183,7 +183,7 @@ namespace ZENTEDOR
                     return CConfig.getStrText(3130);
                 }
 
-                if (m_SumReChange > CConfig.getClass().getSysInfo().MaxSumReChage)
+                if (m_SumReChange + xCharge > CConfig.getClass().getSysInfo().MaxSumReChage)
                 {
                     return CConfig.getStrText(3131);
                 }
@@ -252,7 +252,7 @@ namespace ZENTEDOR
 
         /// <summary>
         /// Returns early on the first failed check or card write, so no payment row is added unless
-        /// the card has already accepted the new balance.
+        /// the card has already accepted the new balance. The form then stays open for another try.
         /// </summary>
         private void btnConfirm_Click(object sender, EventArgs e)
         {
@@ -292,9 +292,6 @@ namespace ZENTEDOR
                     m_BillDB.getSqlite().Rollback();
                 }
                 CToolunit.showMessHintError(ex.Message);
-            }
-            finally
-            {
                 Close();
             }
             #endregion
@@ -341,16 +338,21 @@ namespace ZENTEDOR
                 edtReceived.Focus();
                 return;
             }
-            double xCharge = double.Parse(edtCharge.Text);
-            double xReceived = double.Parse(edtReceived.Text);
-            if (xReceived < xCharge)
+            // As in edtReceived_KeyUp, partly typed input keeps the last change shown.
+            try
             {
-                edtChanges.Text = "0.00";
+                double xCharge = double.Parse(edtCharge.Text);
+                double xReceived = double.Parse(edtReceived.Text);
+                if (xReceived < xCharge)
+                {
+                    edtChanges.Text = "0.00";
+                }
+                else
+                {
+                    edtChanges.Text = Convert.ToString(xReceived - xCharge);
+                }
             }
-            else
-            {
-                edtChanges.Text = Convert.ToString(xReceived - xCharge);
-            }
+            catch { }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

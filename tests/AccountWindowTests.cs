@@ -55,28 +55,36 @@ namespace ZENTEDOR.Tests
         public void RechargeIsRefusedOverTheMaximumShortPaidOrOnAnotherCard()
         {
             TBill Bill = new TBill();
+            double fSumMax = CConfig.getClass().getSysInfo().MaxSumReChage;
             Ui.Run(() =>
             {
-                Bill = TestEnv.IssueCard(30);
+                Bill = TestEnv.IssueCard(fSumMax - 10);
                 double fMax = CConfig.getClass().getSysInfo().MaxOneReChage;
                 frmReCharge frm = OpenReCharge((fMax + 1).ToString(), (fMax + 1).ToString());
                 Ui.Click(frm, "btnConfirm");
                 Assert.Equal(CConfig.getStrText(3130), Ui.LastMessage());
 
-                Ui.Ctl<TextBox>(frm, "edtCharge").Text = "20";
-                Ui.Ctl<TextBox>(frm, "edtReceived").Text = "10";
+                Ui.Ctl<TextBox>(frm, "edtCharge").Text = "5";
+                Ui.Ctl<TextBox>(frm, "edtReceived").Text = "1";
                 Ui.Click(frm, "btnConfirm");
                 Assert.Equal(CConfig.getStrText(3039), Ui.LastMessage());
                 Assert.True(frm.Visible);
 
-                TestEnv.PutNewCard();
+                // The top-ups so far are under the total's maximum, but not with this one.
+                Ui.Ctl<TextBox>(frm, "edtCharge").Text = "20";
                 Ui.Ctl<TextBox>(frm, "edtReceived").Text = "20";
                 Ui.Click(frm, "btnConfirm");
+                Assert.Equal(CConfig.getStrText(3131), Ui.LastMessage());
+
+                TestEnv.PutNewCard();
+                Ui.Ctl<TextBox>(frm, "edtCharge").Text = "5";
+                Ui.Click(frm, "btnConfirm");
                 Assert.Equal(CConfig.getStrText(3053), Ui.LastMessage());
+                frm.Close();
             });
 
             TestEnv.PutCard(Bill.CardSN);
-            Assert.Equal(30, TestEnv.ReadCard().CardMoney);
+            Assert.Equal(fSumMax - 10, TestEnv.ReadCard().CardMoney);
             Assert.Single(Details(Bill.BillCode));
         }
 

@@ -68,6 +68,10 @@ namespace ZENTEDOR.Tests
             m_BillDB.UpdState(Bill.BillCode, CBillDB.C_Bill_CheckOuted);
             Assert.DoesNotContain(m_BillDB.getQryOnLiveByHouse().Rows.Cast<DataRow>(),
                 r => Convert.ToString(r["BillCode"]) == Bill.BillCode);
+
+            TBill Refunded = AddBill(TestEnv.NewHouseNO());
+            AddDetail(Refunded, CBillDB.C_mType_CheckOut, -5);
+            Assert.Equal(0, m_BillDB.getSumRechageByBillCode(Refunded.BillCode));
         }
     }
 }

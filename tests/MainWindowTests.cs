@@ -46,8 +46,13 @@ namespace ZENTEDOR.Tests
             {
                 if (Ui.Ctl<TextBox>(f, "edtUserName").Enabled) Ui.Ctl<TextBox>(f, "edtUserName").Text = "Bob";
                 Ui.Ctl<TextBox>(f, "edtTel").Text = "555-0100";
-                Ui.Ctl<TextBox>(f, "edtCharge").Text = sCharge;
-                Ui.Ctl<TextBox>(f, "edtReceived").Text = "100";
+                TextBox Received = Ui.Ctl<TextBox>(f, "edtReceived"), Charge = Ui.Ctl<TextBox>(f, "edtCharge");
+                Received.SelectAll();
+                Ui.Type(Received, "100");
+                Charge.SelectAll();
+                Ui.Type(Charge, sCharge);
+                // The change follows the prepaid amount typed after the received one.
+                Assert.Equal((100 - double.Parse(sCharge)).ToString("0.00"), Ui.Ctl<TextBox>(f, "edtChanges").Text);
                 Ui.Click(f, "btnConfirm");
                 if (f.Visible) f.Close();
             });

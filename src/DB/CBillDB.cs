@@ -97,7 +97,8 @@ namespace ZENTEDOR.DB
 
             sql = string.Format(sql, SqlStr(BillCode));
             DataTable tb = m_SQLite.ExecuteQueryTable(sql);
-            return Convert.ToDouble(tb.Rows[0]["sumM"]);
+            // Sum is NULL when the bill has no detail rows but check-out ones: no top-up yet.
+            return tb.Rows[0].IsNull("sumM") ? 0 : Convert.ToDouble(tb.Rows[0]["sumM"]);
         }
 
         //存在未结账的账单

@@ -193,9 +193,9 @@ namespace ZENTEDOR.DB
         {
             try
             {
-                ReadAllParam();
-
+                // The columns come first, so a failed read leaves a table that Refesh can fill.
                 CreateColumns();
+                ReadAllParam();
                 CreateDatas();
 
             }

@@ -95,9 +95,8 @@ namespace ZENTEDOR.DB
 
 
             int Ret = m_SQLite.ExecuteNonQuery(sql);
-            // A delete of several rows returns false even on success; SaveData ignores this
-            // result.
-            return (Ret == 1);
+            // Ret is the number of rows deleted, any number of them; SaveData ignores this result.
+            return (Ret >= 0);
         }
 
         /// <summary>
@@ -130,15 +129,21 @@ namespace ZENTEDOR.DB
         /// <summary>
         /// 获取费率名称
         /// </summary>
-        /// <param name="RateNO">费率序号，取0-1，对应T1-T2</param>
+        /// <param name="RateNO">费率序号，取0-7，对应T1-T8</param>
         /// <returns></returns>
         public string getRateName(int RateNO)
         {
-            // Only rates 0 and 1 are named; others show an empty name in the description.
+            // Rates 0 to 7 are named T1 to T8; others show an empty name in the description.
             switch (RateNO)
             {
                 case 0: return "T1";
                 case 1: return "T2";
+                case 2: return "T3";
+                case 3: return "T4";
+                case 4: return "T5";
+                case 5: return "T6";
+                case 6: return "T7";
+                case 7: return "T8";
             }
 
             return ""; 

@@ -213,11 +213,13 @@ namespace ZENTEDOR.SysSet
         /// </summary>
         private void btnEdtDir_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            FolderBrowserDialog odlgFileDir = new FolderBrowserDialog();
-            odlgFileDir.Description = CConfig.getStrText(1147);
-            if (odlgFileDir.ShowDialog() == DialogResult.OK)
+            using (FolderBrowserDialog odlgFileDir = new FolderBrowserDialog())
             {
-                btnEdtDir.Text = odlgFileDir.SelectedPath;
+                odlgFileDir.Description = CConfig.getStrText(1147);
+                if (odlgFileDir.ShowDialog() == DialogResult.OK)
+                {
+                    btnEdtDir.Text = odlgFileDir.SelectedPath;
+                }
             }
         }
 
