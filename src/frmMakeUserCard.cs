@@ -64,13 +64,13 @@ namespace ZENTEDOR
         private void InitCaption()
         {
             string str = CConfig.getClass().getSysInfo().MoneyUnit;
-            this.lbUserName.Text = CConfig.getStrText(0x40c);
-            this.lbReceived.Text = string.Format("{0}({1})", CConfig.getStrText(0x412), str);
-            this.lbCharge.Text = string.Format("{0}({1})", CConfig.getStrText(0x411), str);
-            this.lbChanges.Text = string.Format("{0}({1})", CConfig.getStrText(0x413), str);
-            this.xtraTabPage1.Text = CConfig.getStrText(0x414);
-            this.btnConfirm.Text = CConfig.getStrText(0x407);
-            this.btnCancel.Text = CConfig.getStrText(0x408);
+            this.lbUserName.Text = CConfig.getStrText(1036);
+            this.lbReceived.Text = string.Format("{0}({1})", CConfig.getStrText(1042), str);
+            this.lbCharge.Text = string.Format("{0}({1})", CConfig.getStrText(1041), str);
+            this.lbChanges.Text = string.Format("{0}({1})", CConfig.getStrText(1043), str);
+            this.xtraTabPage1.Text = CConfig.getStrText(1044);
+            this.btnConfirm.Text = CConfig.getStrText(1031);
+            this.btnCancel.Text = CConfig.getStrText(1032);
         }
 
         public static void CloseForm()
@@ -116,16 +116,16 @@ namespace ZENTEDOR
             {
                 if (!CHouseDB.getClass().getHouseByNO(this.m_HouseNO, ref this.m_House))
                 {
-                    CToolunit.showMessHintError(CConfig.getStrText(0xbd8));
+                    CToolunit.showMessHintError(CConfig.getStrText(3032));
                     return false;
                 }
                 if (this.m_BlnNewUser)
                 {
-                    this.xtraTabPage1.Text = CConfig.getStrText(0x3e9);
+                    this.xtraTabPage1.Text = CConfig.getStrText(1001);
                     this.edtUserName.Enabled = true;
                     if (CHouseDB.getClass().HouseHasRen(this.m_HouseNO))
                     {
-                        CToolunit.showMessHintError(CConfig.getStrText(0xbe0));
+                        CToolunit.showMessHintError(CConfig.getStrText(3040));
                         return false;
                     }
                 }
@@ -134,10 +134,10 @@ namespace ZENTEDOR
                     TBill bill = new TBill();
                     if (!this.m_BillDB.getBillByHoseNO(this.m_HouseNO, ref bill))
                     {
-                        CToolunit.showMessHintError(string.Format(CConfig.getStrText(0xbf3), this.m_HouseNO));
+                        CToolunit.showMessHintError(string.Format(CConfig.getStrText(3059), this.m_HouseNO));
                         return false;
                     }
-                    this.xtraTabPage1.Text = CConfig.getStrText(0x3ea);
+                    this.xtraTabPage1.Text = CConfig.getStrText(1002);
                     this.edtUserName.Text = bill.UserName;
                     // A reissue keeps the stored holder name, so the field shows it and is locked.
                     this.edtUserName.Enabled = false;
@@ -161,22 +161,22 @@ namespace ZENTEDOR
             if (this.edtUserName.Text.Trim().Equals(""))
             {
                 this.edtUserName.Focus();
-                return (this.lbUserName.Text + CConfig.getStrText(0xbd4));
+                return (this.lbUserName.Text + CConfig.getStrText(3028));
             }
             if (this.edtCharge.Text.Trim().Equals(""))
             {
                 this.edtCharge.Focus();
-                return (this.lbCharge.Text + CConfig.getStrText(0xbd4));
+                return (this.lbCharge.Text + CConfig.getStrText(3028));
             }
             if (this.edtReceived.Text.Trim().Equals(""))
             {
                 this.edtReceived.Focus();
-                return (this.lbReceived.Text + CConfig.getStrText(0xbd4));
+                return (this.lbReceived.Text + CConfig.getStrText(3028));
             }
             if (this.edtTel.Text.Trim().Equals(""))
             {
                 this.edtTel.Focus();
-                return (this.lbTel.Text + " " + CConfig.getStrText(0xbd4));
+                return (this.lbTel.Text + " " + CConfig.getStrText(3028));
             }
             try
             {
@@ -186,30 +186,30 @@ namespace ZENTEDOR
                 // maximum reports that limit.
                 if (num > CConfig.getClass().getSysInfo().MaxOneReChage)
                 {
-                    return CConfig.getStrText(0xc3a);
+                    return CConfig.getStrText(3130);
                 }
                 if (num < 0.0)
                 {
                     this.edtCharge.SelectAll();
                     this.edtCharge.Focus();
-                    return CConfig.getStrText(0xbee);
+                    return CConfig.getStrText(3054);
                 }
                 if (num2 < 0.0)
                 {
                     this.edtReceived.SelectAll();
                     this.edtReceived.Focus();
-                    return CConfig.getStrText(0xbee);
+                    return CConfig.getStrText(3054);
                 }
                 if (num2 < num)
                 {
                     this.edtReceived.SelectAll();
                     this.edtReceived.Focus();
-                    return CConfig.getStrText(0xbdf);
+                    return CConfig.getStrText(3039);
                 }
                 // The check from InitForm is made again when saving, not only when the form opens.
                 if (this.m_BlnNewUser && CHouseDB.getClass().HouseHasRen(this.m_HouseNO))
                 {
-                    return CConfig.getStrText(0xbe0);
+                    return CConfig.getStrText(3040);
                 }
                 return "";
             }
@@ -246,7 +246,7 @@ namespace ZENTEDOR
                 {
                     if (!this.m_BillDB.getBillByHoseNO(this.m_HouseNO, ref bill))
                     {
-                        throw new Exception(string.Format(CConfig.getStrText(0xbf3), this.m_HouseNO));
+                        throw new Exception(string.Format(CConfig.getStrText(3059), this.m_HouseNO));
                     }
                     billdetail.mType = CBillDB.C_mType_PreStroe_Reissue;
                 }
@@ -284,7 +284,7 @@ namespace ZENTEDOR
                 // written again for its own bill.
                 if (this.m_BillDB.getBillByCardSN(bill.CardSN, ref bill2) && !bill.BillCode.Trim().Equals(bill2.BillCode.Trim()))
                 {
-                    text1 = string.Format(CConfig.getStrText(0xbea), bill2.HouseNO);
+                    text1 = string.Format(CConfig.getStrText(3050), bill2.HouseNO);
                 }
                 else
                 {
@@ -292,7 +292,7 @@ namespace ZENTEDOR
                     bool flag = CCardOP.getClass().NewCard(Billcode, this.m_House.MeterSN, billdetail.Money, ref text1);
                     if (!flag)
                     {
-                        text1 = string.Format(CConfig.getStrText(0xbe6), text1);
+                        text1 = string.Format(CConfig.getStrText(3046), text1);
                     }
                     else
                     {
@@ -371,7 +371,7 @@ namespace ZENTEDOR
                     flag = false;
                     frmMain.getClass().InitTreeMain();
                     CMFReader.Buzzer(true);
-                    if (DialogResult.Yes == CToolunit.showMessHintQuestion(CConfig.getStrText(0xbef)))
+                    if (DialogResult.Yes == CToolunit.showMessHintQuestion(CConfig.getStrText(3055)))
                     {
                         this.PrintData(bill);
                     }
@@ -514,23 +514,23 @@ namespace ZENTEDOR
             this.edtContactAddress.Properties.BeginInit();
             base.SuspendLayout();
             this.btnCancel.Image = (Image) manager.GetObject("btnCancel.Image");
-            this.btnCancel.Location = new Point(0x19b, 370);
+            this.btnCancel.Location = new Point(411, 370);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(0x5e, 0x25);
+            this.btnCancel.Size = new Size(94, 37);
             this.btnCancel.TabIndex = 11;
             this.btnCancel.Text = "取消";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             this.btnConfirm.Image = (Image) manager.GetObject("btnConfirm.Image");
-            this.btnConfirm.Location = new Point(0x137, 370);
+            this.btnConfirm.Location = new Point(311, 370);
             this.btnConfirm.Name = "btnConfirm";
-            this.btnConfirm.Size = new Size(0x5e, 0x25);
+            this.btnConfirm.Size = new Size(94, 37);
             this.btnConfirm.TabIndex = 10;
             this.btnConfirm.Text = "确定";
             this.btnConfirm.Click += new EventHandler(this.btnConfirm_Click);
             this.xtraTab.Location = new Point(12, 12);
             this.xtraTab.Name = "xtraTab";
             this.xtraTab.SelectedTabPage = this.xtraTabPage1;
-            this.xtraTab.Size = new Size(0x1ed, 0x160);
+            this.xtraTab.Size = new Size(493, 352);
             this.xtraTab.TabIndex = 9;
             this.xtraTab.TabPages.AddRange(new XtraTabPage[] { this.xtraTabPage1 });
             this.xtraTabPage1.Appearance.HeaderActive.Font = new Font("Tahoma", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
@@ -554,7 +554,7 @@ namespace ZENTEDOR
             this.xtraTabPage1.Controls.Add(this.lbUserName);
             this.xtraTabPage1.Name = "xtraTabPage1";
             this.xtraTabPage1.Padding = new Padding(5);
-            this.xtraTabPage1.Size = new Size(0x1e7, 0x143);
+            this.xtraTabPage1.Size = new Size(487, 323);
             this.xtraTabPage1.Text = "新开卡";
             this.edtChanges.EditValue = "0.00";
             this.edtChanges.Enabled = false;
@@ -565,9 +565,9 @@ namespace ZENTEDOR
             this.edtChanges.Size = new Size(100, 20);
             this.edtChanges.TabIndex = 9;
             this.lbChanges.AutoSize = true;
-            this.lbChanges.Location = new Point(0x38, 0xfb);
+            this.lbChanges.Location = new Point(56, 251);
             this.lbChanges.Name = "lbChanges";
-            this.lbChanges.Size = new Size(0x35, 14);
+            this.lbChanges.Size = new Size(53, 14);
             this.lbChanges.TabIndex = 8;
             this.lbChanges.Text = "找零(元)";
             this.lbChanges.Click += new EventHandler(this.label5_Click);
@@ -582,19 +582,19 @@ namespace ZENTEDOR
             this.edtReceived.KeyUp += new KeyEventHandler(this.edtReceived_KeyUp);
             this.label2.AutoSize = true;
             this.label2.ForeColor = Color.Red;
-            this.label2.Location = new Point(0x49, 0x11f);
+            this.label2.Location = new Point(73, 287);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x10f, 14);
+            this.label2.Size = new Size(271, 14);
             this.label2.TabIndex = 0;
             this.label2.Text = "Please put a new card on the card programmer.";
             this.lbReceived.AutoSize = true;
-            this.lbReceived.Location = new Point(0x38, 0xdf);
+            this.lbReceived.Location = new Point(56, 223);
             this.lbReceived.Name = "lbReceived";
-            this.lbReceived.Size = new Size(0x35, 14);
+            this.lbReceived.Size = new Size(53, 14);
             this.lbReceived.TabIndex = 6;
             this.lbReceived.Text = "收款(元)";
             this.edtCharge.EditValue = "0.00";
-            this.edtCharge.Location = new Point(200, 0xc0);
+            this.edtCharge.Location = new Point(200, 192);
             this.edtCharge.Name = "edtCharge";
             this.edtCharge.Properties.Mask.EditMask = "f2";
             this.edtCharge.Properties.Mask.MaskType = MaskType.Numeric;
@@ -602,69 +602,69 @@ namespace ZENTEDOR
             this.edtCharge.TabIndex = 6;
             this.edtCharge.KeyUp += new KeyEventHandler(this.edtCharge_KeyUp);
             this.lbCharge.AutoSize = true;
-            this.lbCharge.Location = new Point(0x38, 0xc3);
+            this.lbCharge.Location = new Point(56, 195);
             this.lbCharge.Name = "lbCharge";
-            this.lbCharge.Size = new Size(0x4d, 14);
+            this.lbCharge.Size = new Size(77, 14);
             this.lbCharge.TabIndex = 4;
             this.lbCharge.Text = "预存金额(元)";
-            this.edtUserName.Location = new Point(200, 0x1c);
+            this.edtUserName.Location = new Point(200, 28);
             this.edtUserName.Name = "edtUserName";
-            this.edtUserName.Size = new Size(0x7f, 20);
+            this.edtUserName.Size = new Size(127, 20);
             this.edtUserName.TabIndex = 1;
             this.edtUserName.KeyUp += new KeyEventHandler(this.edtUserName_KeyUp);
             this.lbUserName.AutoSize = true;
-            this.lbUserName.Location = new Point(0x38, 0x1f);
+            this.lbUserName.Location = new Point(56, 31);
             this.lbUserName.Name = "lbUserName";
-            this.lbUserName.Size = new Size(0x1f, 14);
+            this.lbUserName.Size = new Size(31, 14);
             this.lbUserName.TabIndex = 0;
             this.lbUserName.Text = "姓名";
-            this.edtTel.Location = new Point(200, 0x36);
+            this.edtTel.Location = new Point(200, 54);
             this.edtTel.Name = "edtTel";
             this.edtTel.Properties.MaxLength = 30;
-            this.edtTel.Size = new Size(0x7f, 20);
+            this.edtTel.Size = new Size(127, 20);
             this.edtTel.TabIndex = 2;
             this.lbTel.AutoSize = true;
-            this.lbTel.Location = new Point(0x38, 0x39);
+            this.lbTel.Location = new Point(56, 57);
             this.lbTel.Name = "lbTel";
-            this.lbTel.Size = new Size(0x18, 14);
+            this.lbTel.Size = new Size(24, 14);
             this.lbTel.TabIndex = 10;
             this.lbTel.Text = "Tel";
             this.edtID_Card.Location = new Point(200, 80);
             this.edtID_Card.Name = "edtID_Card";
             this.edtID_Card.Properties.MaxLength = 30;
-            this.edtID_Card.Size = new Size(0x7f, 20);
+            this.edtID_Card.Size = new Size(127, 20);
             this.edtID_Card.TabIndex = 3;
             this.lbID_Card.AutoSize = true;
-            this.lbID_Card.Location = new Point(0x38, 0x53);
+            this.lbID_Card.Location = new Point(56, 83);
             this.lbID_Card.Name = "lbID_Card";
-            this.lbID_Card.Size = new Size(0x2e, 14);
+            this.lbID_Card.Size = new Size(46, 14);
             this.lbID_Card.TabIndex = 12;
             this.lbID_Card.Text = "ID card";
-            this.edtEmail.Location = new Point(200, 0x6a);
+            this.edtEmail.Location = new Point(200, 106);
             this.edtEmail.Name = "edtEmail";
             this.edtEmail.Properties.MaxLength = 30;
-            this.edtEmail.Size = new Size(0x7f, 20);
+            this.edtEmail.Size = new Size(127, 20);
             this.edtEmail.TabIndex = 4;
             this.lbEmail.AutoSize = true;
-            this.lbEmail.Location = new Point(0x38, 0x6d);
+            this.lbEmail.Location = new Point(56, 109);
             this.lbEmail.Name = "lbEmail";
-            this.lbEmail.Size = new Size(0x22, 14);
+            this.lbEmail.Size = new Size(34, 14);
             this.lbEmail.TabIndex = 14;
             this.lbEmail.Text = "Email";
             this.lbContactAddress.AutoSize = true;
-            this.lbContactAddress.Location = new Point(0x38, 0x86);
+            this.lbContactAddress.Location = new Point(56, 134);
             this.lbContactAddress.Name = "lbContactAddress";
-            this.lbContactAddress.Size = new Size(0x61, 14);
-            this.lbContactAddress.TabIndex = 0x10;
+            this.lbContactAddress.Size = new Size(97, 14);
+            this.lbContactAddress.TabIndex = 16;
             this.lbContactAddress.Text = "Contact Address";
-            this.edtContactAddress.Location = new Point(200, 0x85);
+            this.edtContactAddress.Location = new Point(200, 133);
             this.edtContactAddress.Name = "edtContactAddress";
             this.edtContactAddress.Properties.MaxLength = 100;
-            this.edtContactAddress.Size = new Size(0xd9, 50);
+            this.edtContactAddress.Size = new Size(217, 50);
             this.edtContactAddress.TabIndex = 5;
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(0x20a, 0x1a3);
+            this.ClientSize = new Size(522, 419);
             base.Controls.Add(this.btnCancel);
             base.Controls.Add(this.btnConfirm);
             base.Controls.Add(this.xtraTab);
