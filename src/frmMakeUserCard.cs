@@ -63,11 +63,11 @@ namespace ZENTEDOR
 
         private void InitCaption()
         {
-            string str = CConfig.getClass().getSysInfo().MoneyUnit;
+            string sMoneyUnit = CConfig.getClass().getSysInfo().MoneyUnit;
             this.lbUserName.Text = CConfig.getStrText(1036);
-            this.lbReceived.Text = string.Format("{0}({1})", CConfig.getStrText(1042), str);
-            this.lbCharge.Text = string.Format("{0}({1})", CConfig.getStrText(1041), str);
-            this.lbChanges.Text = string.Format("{0}({1})", CConfig.getStrText(1043), str);
+            this.lbReceived.Text = string.Format("{0}({1})", CConfig.getStrText(1042), sMoneyUnit);
+            this.lbCharge.Text = string.Format("{0}({1})", CConfig.getStrText(1041), sMoneyUnit);
+            this.lbChanges.Text = string.Format("{0}({1})", CConfig.getStrText(1043), sMoneyUnit);
             this.xtraTabPage1.Text = CConfig.getStrText(1044);
             this.btnConfirm.Text = CConfig.getStrText(1031);
             this.btnCancel.Text = CConfig.getStrText(1032);
@@ -180,27 +180,27 @@ namespace ZENTEDOR
             }
             try
             {
-                double num = double.Parse(this.edtCharge.Text);
-                double num2 = double.Parse(this.edtReceived.Text);
+                double fCharge = double.Parse(this.edtCharge.Text);
+                double fReceived = double.Parse(this.edtReceived.Text);
                 // The upper limit is checked before the sign, so an amount above the configured
                 // maximum reports that limit.
-                if (num > CConfig.getClass().getSysInfo().MaxOneReChage)
+                if (fCharge > CConfig.getClass().getSysInfo().MaxOneReChage)
                 {
                     return CConfig.getStrText(3130);
                 }
-                if (num < 0.0)
+                if (fCharge < 0.0)
                 {
                     this.edtCharge.SelectAll();
                     this.edtCharge.Focus();
                     return CConfig.getStrText(3054);
                 }
-                if (num2 < 0.0)
+                if (fReceived < 0.0)
                 {
                     this.edtReceived.SelectAll();
                     this.edtReceived.Focus();
                     return CConfig.getStrText(3054);
                 }
-                if (num2 < num)
+                if (fReceived < fCharge)
                 {
                     this.edtReceived.SelectAll();
                     this.edtReceived.Focus();
@@ -250,9 +250,8 @@ namespace ZENTEDOR
                     }
                     billdetail.mType = CBillDB.C_mType_PreStroe_Reissue;
                 }
-                double Money = double.Parse(this.edtCharge.Text);
                 billdetail.BillCode = bill.BillCode;
-                billdetail.Money = Money;
+                billdetail.Money = double.Parse(this.edtCharge.Text);
                 billdetail.UpdateTime = DateTime.Now;
                 return true;
             }
@@ -268,31 +267,30 @@ namespace ZENTEDOR
         /// </summary>
         private bool OperCard(ref TBill bill, ref TBillDetail billdetail)
         {
-            byte[] src = new byte[4];
-            string text1 = "";
-            byte RetLen = 0;
-            if (!CMFReader.ReadSNR(src, ref RetLen))
+            byte[] SN = new byte[4];
+            string sError = "";
+            byte errCode = 0;
+            if (!CMFReader.ReadSNR(SN, ref errCode))
             {
-                text1 = CMFReader.getErrDescript(RetLen);
+                sError = CMFReader.getErrDescript(errCode);
             }
             else
             {
-                bill.CardSN = CToolunit.BytesToHexStr(src, "");
+                bill.CardSN = CToolunit.BytesToHexStr(SN, "");
                 billdetail.CardSN = bill.CardSN;
-                TBill bill2 = new TBill();
+                TBill CardBill = new TBill();
                 // A card already bound to a different bill is refused. The same card may be
                 // written again for its own bill.
-                if (this.m_BillDB.getBillByCardSN(bill.CardSN, ref bill2) && !bill.BillCode.Trim().Equals(bill2.BillCode.Trim()))
+                if (this.m_BillDB.getBillByCardSN(bill.CardSN, ref CardBill) && !bill.BillCode.Trim().Equals(CardBill.BillCode.Trim()))
                 {
-                    text1 = string.Format(CConfig.getStrText(3050), bill2.HouseNO);
+                    sError = string.Format(CConfig.getStrText(3050), CardBill.HouseNO);
                 }
                 else
                 {
-                    uint Billcode = CCardOP.getClass().getBCode(bill.BillCode);
-                    bool flag = CCardOP.getClass().NewCard(Billcode, this.m_House.MeterSN, billdetail.Money, ref text1);
-                    if (!flag)
+                    uint BCode = CCardOP.getClass().getBCode(bill.BillCode);
+                    if (!CCardOP.getClass().NewCard(BCode, this.m_House.MeterSN, billdetail.Money, ref sError))
                     {
-                        text1 = string.Format(CConfig.getStrText(3046), text1);
+                        sError = string.Format(CConfig.getStrText(3046), sError);
                     }
                     else
                     {
@@ -301,7 +299,7 @@ namespace ZENTEDOR
                 }
             }
             CMFReader.Buzzer(false);
-            CToolunit.showMessHintError(text1);
+            CToolunit.showMessHintError(sError);
             return false;
         }
 
@@ -315,7 +313,7 @@ namespace ZENTEDOR
             TRpChartge infor = new TRpChartge();
             infor.BillCode = Bill.BillCode;
             infor.HouseNO = Bill.HouseNO;
-            infor.Remaining = double.Parse("0.0");
+            infor.Remaining = 0.0;
             infor.Recharge = double.Parse(this.edtCharge.Text);
             infor.Received = double.Parse(this.edtReceived.Text);
             infor.Changes = double.Parse(this.edtChanges.Text);
@@ -335,11 +333,11 @@ namespace ZENTEDOR
         /// </summary>
         private void btnConfirm_Click(object sender, EventArgs e)
         {
-            string str = this.ChkData();
-            bool flag = false;
-            if (!str.Trim().Equals(""))
+            string sError = this.ChkData();
+            bool blnTrans = false;
+            if (!sError.Trim().Equals(""))
             {
-                CToolunit.showMessHintError(str);
+                CToolunit.showMessHintError(sError);
             }
             else
             {
@@ -355,7 +353,7 @@ namespace ZENTEDOR
                         return;
                     }
                     this.m_BillDB.getSqlite().BeginTransaction();
-                    flag = true;
+                    blnTrans = true;
                     if (this.m_BlnNewUser)
                     {
                         this.m_BillDB.Add(bill);
@@ -368,7 +366,7 @@ namespace ZENTEDOR
                     this.m_BillDB.getSqlite().Commit();
                     // Cleared right after Commit, so a later failure in the tree refresh or the
                     // receipt neither rolls back committed rows nor clears a valid card.
-                    flag = false;
+                    blnTrans = false;
                     frmMain.getClass().InitTreeMain();
                     CMFReader.Buzzer(true);
                     if (DialogResult.Yes == CToolunit.showMessHintQuestion(CConfig.getStrText(3055)))
@@ -379,13 +377,13 @@ namespace ZENTEDOR
                 }
                 catch (Exception exception)
                 {
-                    // The flag is true only while the transaction is open. A failure in that
+                    // blnTrans is true only while the transaction is open. A failure in that
                     // window rolls back the rows and clears the card just written, so card and
                     // database stay in step.
-                    if (flag)
+                    if (blnTrans)
                     {
                         this.m_BillDB.getSqlite().Rollback();
-                        CCardOP.getClass().ClearUserCard(ref str);
+                        CCardOP.getClass().ClearUserCard(ref sError);
                     }
                     CMFReader.Buzzer(false);
                     CToolunit.showMessHintError(exception.Message);
@@ -421,16 +419,15 @@ namespace ZENTEDOR
                 {
                     // An empty or unparsable field throws here. The catch below ignores it and
                     // leaves the change shown unchanged.
-                    float num = float.Parse(this.edtCharge.Text);
-                    float num2 = float.Parse(this.edtReceived.Text);
-                    if (num2 < num)
+                    float fCharge = float.Parse(this.edtCharge.Text);
+                    float fReceived = float.Parse(this.edtReceived.Text);
+                    if (fReceived < fCharge)
                     {
                         this.edtChanges.Text = "0.00";
                     }
                     else
                     {
-                        float num3 = num2 - num;
-                        this.edtChanges.Text = num3.ToString("0.00");
+                        this.edtChanges.Text = (fReceived - fCharge).ToString("0.00");
                     }
                 }
             }
