@@ -151,9 +151,9 @@ namespace ZENTEDOR
             rpData.HouseNO = m_Bill.HouseNO;
             rpData.Remaining = Double.Parse(edtRemaining.Text);
             // Top-up, received and change amounts are fixed at zero on this receipt.
-            rpData.Recharge = Double.Parse("0.00");
-            rpData.Received = Double.Parse("0.00");
-            rpData.Changes = Double.Parse("0.00");
+            rpData.Recharge = 0.0;
+            rpData.Received = 0.0;
+            rpData.Changes = 0.0;
             rpData.time = DateTime.Now;
             rpData.Refund = Double.Parse(edtRefund.Text);
             rpData.ComputerInfo = CConfig.getClass().getSysInfo().CompanyInfo;
@@ -196,7 +196,7 @@ namespace ZENTEDOR
         }
         private void btnConfirm_Click(object sender, EventArgs e)
         {
-            bool falg = false;
+            bool blnTrans = false;
 
             try
             {
@@ -225,7 +225,7 @@ namespace ZENTEDOR
                 // The card is already cleared here. The flag marks that a transaction is open, so
                 // the catch rolls back only when one was begun and not yet committed.
                 m_BillDB.getSqlite().BeginTransaction();
-                falg = true;
+                blnTrans = true;
                 m_BillDB.AddDetail(BillDetail);
                 // The bill is closed only when it belongs to this card. If the operator accepted a
                 // mismatched card in InitForm, the refund is recorded but the bill's state is left
@@ -234,7 +234,7 @@ namespace ZENTEDOR
                    m_BillDB.UpdState(m_Bill.BillCode, CBillDB.C_Bill_CheckOuted);
 
                 m_BillDB.getSqlite().Commit();
-                falg = false;
+                blnTrans = false;
 
                 CMFReader.Buzzer(true);
 
@@ -246,7 +246,7 @@ namespace ZENTEDOR
             }
             catch (Exception err)
             {
-                if (falg)
+                if (blnTrans)
                 {
                     m_BillDB.getSqlite().Rollback();
                 }

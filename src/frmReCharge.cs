@@ -75,8 +75,7 @@ namespace ZENTEDOR
         {
             try
             {
-                uint bcode = (uint)Card.BCode;
-                string BillCode = CCardOP.getClass().getBillCode(bcode);
+                string BillCode = CCardOP.getClass().getBillCode(Card.BCode);
                 if (!m_BillDB.getBillByBillCode(BillCode, ref m_Bill))
                 {
                     throw new Exception(CConfig.getStrText(3051));
@@ -120,27 +119,27 @@ namespace ZENTEDOR
 
             try
             {
-                string getCardSN = "";
+                string sCardSN = "";
                 // 读取卡SN
-                if (!CCardOP.getClass().ReadCardSN(ref getCardSN, ref xErr))
+                if (!CCardOP.getClass().ReadCardSN(ref sCardSN, ref xErr))
                 {
                     strErr = CMFReader.getErrDescript(xErr);
                     goto OvarError;
                 }
-                if (!getCardSN.Trim().Equals(m_Bill.CardSN.Trim()))
+                if (!sCardSN.Trim().Equals(m_Bill.CardSN.Trim()))
                 {
                     strErr = CConfig.getStrText(3053);
                     goto OvarError;
                 }
-                double xExpense = double.Parse(edtCharge.Text);
-                xExpense = xExpense + m_CardMoney;
+                double xNewMoney = double.Parse(edtCharge.Text);
+                xNewMoney = xNewMoney + m_CardMoney;
                 uint bcode = CCardOP.getClass().getBCode(m_Bill.BillCode);
-                if (!CCardOP.getClass().WriteMoney(m_CardMoney, xExpense, ref xErr))
+                if (!CCardOP.getClass().WriteMoney(m_CardMoney, xNewMoney, ref xErr))
                 {
                     strErr = CMFReader.getErrDescript(xErr);
                     goto OvarError;
                 }
-                m_CardMoney = xExpense;
+                m_CardMoney = xNewMoney;
                 CMFReader.Buzzer(true);
             }
             catch (Exception ex)
@@ -232,21 +231,21 @@ namespace ZENTEDOR
 
         private void PrintData()
         {
-            TRpChartge m_data = new TRpChartge();
+            TRpChartge rpData = new TRpChartge();
 
-            m_data.BillCode = m_Bill.BillCode;
-            m_data.HouseNO = m_Bill.HouseNO;
+            rpData.BillCode = m_Bill.BillCode;
+            rpData.HouseNO = m_Bill.HouseNO;
             // edtRemaining is not refreshed after the card write, so the receipt carries the
             // balance loaded in InitForm, before this top-up.
-            m_data.Remaining = double.Parse(edtRemaining.Text);
-            m_data.Recharge = double.Parse(edtCharge.Text);
-            m_data.Received = double.Parse(edtReceived.Text);
-            m_data.Changes = double.Parse(edtChanges.Text);
-            m_data.time = System.DateTime.Now;
-            m_data.Refund = 0.0;
-            m_data.ComputerInfo = CConfig.getClass().getSysInfo().CompanyInfo;
-            m_data.Operator = CConfig.getClass().getSysInfo().currLogin.LoginUser;
-            m_Report.InitReport(m_data);
+            rpData.Remaining = double.Parse(edtRemaining.Text);
+            rpData.Recharge = double.Parse(edtCharge.Text);
+            rpData.Received = double.Parse(edtReceived.Text);
+            rpData.Changes = double.Parse(edtChanges.Text);
+            rpData.time = System.DateTime.Now;
+            rpData.Refund = 0.0;
+            rpData.ComputerInfo = CConfig.getClass().getSysInfo().CompanyInfo;
+            rpData.Operator = CConfig.getClass().getSysInfo().currLogin.LoginUser;
+            m_Report.InitReport(rpData);
             m_Report.ShowPreview();
         }
 
@@ -319,8 +318,7 @@ namespace ZENTEDOR
                 }
                 else
                 {
-                    double xChanges = xReceived - xCharge;
-                    edtChanges.Text = xChanges.ToString("0.00");
+                    edtChanges.Text = (xReceived - xCharge).ToString("0.00");
                 }
             }
             catch { }
