@@ -34,7 +34,7 @@ namespace ZENTEDOR
             byte[] pBuff = new byte[16 * 5];
             errCode = 0;
             //读卡用户Sec6
-            if (!CMFReader.ReadData(EKeyType.KeyA, 6, 0, 1, pwd, pBuff, ref errCode))
+            if (!CMFReader.ReadData(EKeyType.KeyA, CConfig.C_MF_Sec_User, 0, 1, pwd, pBuff, ref errCode))
             {
                 //未写初始密码 认为未写初始值
                 if (140 == errCode)
@@ -45,7 +45,7 @@ namespace ZENTEDOR
                     return false;
                 }
             }
-            else if (!CMFReader.ReadData(EKeyType.KeyA, 15, 0, 1, pwd, pBuff, ref errCode))
+            else if (!CMFReader.ReadData(EKeyType.KeyA, CConfig.C_MF_Sec_UserBak, 0, 1, pwd, pBuff, ref errCode))
             {
                 //未写初始密码 认为未写初始值
                 if (140 == errCode)
@@ -66,8 +66,8 @@ namespace ZENTEDOR
         /// </summary>
         public bool InitUserCardPWD(ref byte errCode)
         {
-            if(!CMFReader.InitCard(6,CConfig.MF_KeyA,ref errCode)) return false;
-            if(!CMFReader.InitCard(15,CConfig.MF_KeyA,ref errCode)) return false;
+            if(!CMFReader.InitCard(CConfig.C_MF_Sec_User,CConfig.MF_KeyA,ref errCode)) return false;
+            if(!CMFReader.InitCard(CConfig.C_MF_Sec_UserBak,CConfig.MF_KeyA,ref errCode)) return false;
             return true;
         }
         /// <summary>
@@ -106,35 +106,35 @@ namespace ZENTEDOR
         /// </summary>
         public bool ClearOneDecData(ref byte errCode)
         {
-            return ClearCardData(9, 0, 1, ref errCode);
+            return ClearCardData(CConfig.C_MF_SEC_OneDec, 0, 1, ref errCode);
         }
         /// <summary>
         /// 清除报警数据
         /// </summary>
         public bool ClearSosData(ref byte errCode)
         {
-            return ClearCardData(9, 1, 1, ref errCode);
+            return ClearCardData(CConfig.C_MF_SEC_Alarm, 1, 1, ref errCode);
         }
         /// <summary>
         /// 清除一次购电价格数据
         /// </summary>
         public bool ClearTarPriceData(ref byte errCode)
         {
-            return ClearCardData(10, 0, 1, ref errCode);
+            return ClearCardData(CConfig.C_MF_SEC_Tar, 0, 1, ref errCode);
         }
         /// <summary>
         /// 清除费率参数数据
         /// </summary>
         public bool ClearTarTimeData(ref byte errCode)
         {
-            return ClearCardData(10, 1, 2, ref errCode);
+            return ClearCardData(CConfig.C_MF_SEC_Tar, 1, 2, ref errCode);
         }
         /// <summary>
         /// 清除数据清除参数
         /// </summary>
         public bool ClearClearData(ref byte errCode)
         {
-            return ClearCardData(12, 0, 1, ref errCode);
+            return ClearCardData(CConfig.C_MF_SEC_Clear, 0, 1, ref errCode);
         }
         /// <summary>
         /// 写一次购电量 
@@ -143,7 +143,7 @@ namespace ZENTEDOR
         {
             if (Buff == null)
             { return ClearOneDecData(ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA,9,0,1,CConfig.MF_KeyA, Buff,ref  errCode); 
+            return CMFReader.WriteData(EKeyType.KeyA,CConfig.C_MF_SEC_OneDec,0,1,CConfig.MF_KeyA, Buff,ref  errCode); 
         }
          /// <summary>
         /// 写报警数据 
@@ -152,7 +152,7 @@ namespace ZENTEDOR
         {
             if (Buff == null)
             { return ClearSosData(ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 9, 1, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_Alarm, 1, 1, CConfig.MF_KeyA, Buff, ref errCode); 
         }
         /// <summary>
         /// 写设置初始化参数数据 
@@ -161,7 +161,7 @@ namespace ZENTEDOR
         {
             if (Buff == null)
             { return false; }
-            return CMFReader.WriteData(EKeyType.KeyA, 13, 0, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_SetIdent, 0, 1, CConfig.MF_KeyA, Buff, ref errCode); 
         }
         /// <summary>
         /// 写费率价格数据
@@ -170,7 +170,7 @@ namespace ZENTEDOR
         { 
             if (Buff == null)
             { return ClearTarPriceData(ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 10, 0, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_Tar, 0, 1, CConfig.MF_KeyA, Buff, ref errCode); 
         }
         /// <summary>
         /// 写数据清除参数
@@ -179,14 +179,14 @@ namespace ZENTEDOR
         {
             if (Buff == null)
             { return ClearClearData(ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 12, 0, 1, CConfig.MF_KeyA, Buff, ref errCode);
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_Clear, 0, 1, CConfig.MF_KeyA, Buff, ref errCode);
         }
         /// <summary>
         /// 写退电数量
         /// </summary>
         public bool WrData_ReturnData(byte[] Buff, ref byte errCode)
         {
-            return CMFReader.WriteData(EKeyType.KeyA, 14, 0, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_Return, 0, 1, CConfig.MF_KeyA, Buff, ref errCode); 
         }
         /// <summary>
         /// 写费率时段
@@ -195,7 +195,7 @@ namespace ZENTEDOR
         {
             if (Buff == null)
             { return ClearTarTimeData(ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 10, 1, 2, CConfig.MF_KeyA, Buff, ref errCode);
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_Tar, 1, 2, CConfig.MF_KeyA, Buff, ref errCode);
         }
         /// <summary>
         /// 写KeyA密码数据
@@ -203,8 +203,8 @@ namespace ZENTEDOR
         public bool WrData_KeyAData(byte[] Buff, ref byte errCode)
         {
             if (Buff == null)
-            { return ClearCardData(9, 2, 1, ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 9, 2, 1, CConfig.MF_KeyA, Buff, ref errCode);
+            { return ClearCardData(CConfig.C_MF_SEC_KeyA, 2, 1, ref errCode); }
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_KeyA, 2, 1, CConfig.MF_KeyA, Buff, ref errCode);
         }
         /// <summary>
         /// 写时控价格数据
@@ -212,8 +212,8 @@ namespace ZENTEDOR
         public bool WrData_TimePrice(byte[] Buff, ref byte errCode)
         {
             if (Buff == null)
-            { return ClearCardData(11, 0, 1, ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 11, 0, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            { return ClearCardData(CConfig.C_MF_SEC_TimePrice, 0, 1, ref errCode); }
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_TimePrice, 0, 1, CConfig.MF_KeyA, Buff, ref errCode); 
         }
         /// <summary>
         /// 写一次购电时间
@@ -221,8 +221,8 @@ namespace ZENTEDOR
         public bool WrData_OneDecTime(byte[] Buff, ref byte errCode)
         {
             if (Buff == null)
-            { return ClearCardData(11, 1, 1, ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 11, 1, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            { return ClearCardData(CConfig.C_MF_SEC_OneDecTime, 1, 1, ref errCode); }
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_OneDecTime, 1, 1, CConfig.MF_KeyA, Buff, ref errCode); 
         }
         /// <summary>
         /// 写换表费用数据
@@ -230,8 +230,8 @@ namespace ZENTEDOR
         public bool WrData_SOS(byte[] Buff, ref byte errCode)
         {
             if (Buff == null)
-            { return ClearCardData(11, 2, 1, ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 11, 2, 1, CConfig.MF_KeyA, Buff, ref errCode);
+            { return ClearCardData(CConfig.C_MF_SEC_SOS, 2, 1, ref errCode); }
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_SOS, 2, 1, CConfig.MF_KeyA, Buff, ref errCode);
         }
         /// <summary>
         /// 写表密码清除数据
@@ -239,8 +239,8 @@ namespace ZENTEDOR
         public bool WrData_MeterPwd(byte[] Buff, ref byte errCode)
         {
             if (Buff == null)
-            { return ClearCardData(12, 1, 1, ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 12, 1, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            { return ClearCardData(CConfig.C_MF_SEC_MeterPWD, 1, 1, ref errCode); }
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_MeterPWD, 1, 1, CConfig.MF_KeyA, Buff, ref errCode); 
         }
         /// <summary>
         /// 写表模式清除数据
@@ -248,8 +248,8 @@ namespace ZENTEDOR
         public bool WrData_MeterMode(byte[] Buff, ref byte errCode)
         {
             if (Buff == null)
-            { return ClearCardData(12, 2, 1, ref errCode); }
-            return CMFReader.WriteData(EKeyType.KeyA, 12, 2, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            { return ClearCardData(CConfig.C_MF_SEC_MeterMode, 2, 1, ref errCode); }
+            return CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_SEC_MeterMode, 2, 1, CConfig.MF_KeyA, Buff, ref errCode); 
         }
         /// <summary>
         /// 写售电卡序号数据
@@ -271,15 +271,15 @@ namespace ZENTEDOR
             Buff = Crc16.getCrc16_Buf(Buff, Len);
             // The primary copy goes to sector 6 block 1 and the backup to sector 15 block 1.
             // ReadUserCard later accepts either copy.
-            blnRes = CMFReader.WriteData(EKeyType.KeyA, 6, 1, 1, CConfig.MF_KeyA, Buff, ref errCode);
+            blnRes = CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_Sec_User, 1, 1, CConfig.MF_KeyA, Buff, ref errCode);
             if (!blnRes) return false;
-            blnRes = CMFReader.WriteData(EKeyType.KeyA, 15, 1, 1, CConfig.MF_KeyA, Buff, ref errCode);
+            blnRes = CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_Sec_UserBak, 1, 1, CConfig.MF_KeyA, Buff, ref errCode);
             if (!blnRes)
             {
                 // The result of this clear is discarded, so errCode still holds the backup-write
                 // failure for the caller.
                 byte clrErrCode = 0;
-                ClearCardData(6, 1, 1, ref clrErrCode);
+                ClearCardData(CConfig.C_MF_Sec_User, 1, 1, ref clrErrCode);
                 return false;
             }
             return true;        
@@ -305,9 +305,9 @@ namespace ZENTEDOR
             { Buff[5 + i] = tMoney[3 - i]; }
             uint Len = Convert.ToUInt32(Buff.Length - 2);
             Buff = Crc16.getCrc16_Buf(Buff, Len);
-            blnRes=CMFReader.WriteData(EKeyType.KeyA, 6, 0, 1, CConfig.MF_KeyA, Buff, ref errCode);
+            blnRes=CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_Sec_User, 0, 1, CConfig.MF_KeyA, Buff, ref errCode);
             if (!blnRes) return false;
-            blnRes=CMFReader.WriteData(EKeyType.KeyA, 15, 0, 1, CConfig.MF_KeyA, Buff, ref errCode);
+            blnRes=CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_Sec_UserBak, 0, 1, CConfig.MF_KeyA, Buff, ref errCode);
             // If the backup write fails, the old balance is written back to the primary sector so
             // the two copies match the previous state. The method returns false whether or not
             // that restore succeeds.
@@ -319,14 +319,14 @@ namespace ZENTEDOR
                 { Buff[5 + i] = tMoney[3 - i]; }
                 Len = Convert.ToUInt32(Buff.Length - 2);
                 Buff = Crc16.getCrc16_Buf(Buff, Len);
-                blnRes = CMFReader.WriteData(EKeyType.KeyA, 6, 0, 1, CConfig.MF_KeyA, Buff, ref errCode);
+                blnRes = CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_Sec_User, 0, 1, CConfig.MF_KeyA, Buff, ref errCode);
                 return false;
             }
             // Block 2 of sector 6 is filled with 0xD3 only after both balance copies have been
             // written.
             for (int i = 0; i < 16; i++)
             { Buff[i] = 0xD3; }
-            blnRes = CMFReader.WriteData(EKeyType.KeyA, 6, 2, 1, CConfig.MF_KeyA, Buff, ref errCode); 
+            blnRes = CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_Sec_User, 2, 1, CConfig.MF_KeyA, Buff, ref errCode); 
             if(!blnRes) return false;
             return true;        
         }
@@ -494,8 +494,8 @@ namespace ZENTEDOR
         public bool ClearUserCard(ref string sError)
         {
             byte errCode = 0;
-            if (!CMFReader.ClearCard(6, ref errCode)) { }
-            else if (!CMFReader.ClearCard(15, ref errCode)) { }
+            if (!CMFReader.ClearCard(CConfig.C_MF_Sec_User, ref errCode)) { }
+            else if (!CMFReader.ClearCard(CConfig.C_MF_Sec_UserBak, ref errCode)) { }
             else { return true; }
             sError = CMFReader.getErrDescript(errCode);
             return false; 
@@ -506,7 +506,7 @@ namespace ZENTEDOR
         public bool ClearFunCard(ref string sError)
         {
             byte errCode = 0;
-            if (!CMFReader.ClearCard(13, ref errCode)) { }
+            if (!CMFReader.ClearCard(CConfig.C_MF_SEC_SetIdent, ref errCode)) { }
             else { return true; }
             sError = CMFReader.getErrDescript(errCode);
             return false; 
@@ -520,8 +520,8 @@ namespace ZENTEDOR
             // every sector has gone through ClearCard.
             byte[] KeyA = new byte[] { 0xFF, 0xFF, 0XFF, 0xFF, 0xFF, 0xFF };
             byte errCode = 0;
-            if (!CMFReader.ClearCard(6, ref errCode)) { }
-            else if (!CMFReader.ClearCard(15, ref errCode)) { }
+            if (!CMFReader.ClearCard(CConfig.C_MF_Sec_User, ref errCode)) { }
+            else if (!CMFReader.ClearCard(CConfig.C_MF_Sec_UserBak, ref errCode)) { }
             else if (!CMFReader.ClearCard(9, ref errCode)) { }
             else if (!CMFReader.ClearCard(10, ref errCode)) { }
             else if (!CMFReader.ClearCard(11, ref errCode)) { }
@@ -539,8 +539,8 @@ namespace ZENTEDOR
             byte[] Buff = new byte[48];
             for (byte i = 0; i < 48; i++)
             { Buff[i] = 0; }
-            if (!CMFReader.WriteData(EKeyType.KeyA, 6, 0, 3, KeyA, Buff, ref errCode)) return false;
-            if (!CMFReader.WriteData(EKeyType.KeyA, 15, 0, 3, KeyA, Buff, ref errCode)) return false;
+            if (!CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_Sec_User, 0, 3, KeyA, Buff, ref errCode)) return false;
+            if (!CMFReader.WriteData(EKeyType.KeyA, CConfig.C_MF_Sec_UserBak, 0, 3, KeyA, Buff, ref errCode)) return false;
             return true;
         }
         public bool ClearFunCardData( byte[] KeyA,ref byte errCode)
@@ -585,11 +585,11 @@ namespace ZENTEDOR
             // Sector 13 block 0 carries a bit mask that says which function blocks are present.
             // Without the 0xCE code the mask stays 0, and an empty list is returned. Any read or
             // CRC failure returns null instead of a partial list.
-            if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, 13, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
+            if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_SetIdent, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
             if (buff[0] == 0xCE) { if (!ChkData(buff, 14)) return null; bitFlag =buff[1]; }
             if ((bitFlag & 0x01)!=0) 
             {
-                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, 9, 1, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
+                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_Alarm, 1, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
                 if (buff[0] == 0xC3)
                 {
                     if (!ChkData(buff, 14)) return null;
@@ -621,7 +621,7 @@ namespace ZENTEDOR
             }
             if ((bitFlag & 0x04) != 0) 
             {
-                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, 10, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
+                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_Tar, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
                 if (buff[0] == 0xC5)
                 {
                     if (!ChkData(buff, 14)) return null;
@@ -650,7 +650,7 @@ namespace ZENTEDOR
             }
             if ((bitFlag & 0x08) != 0)
             {
-                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, 10, 1, 2, CConfig.MF_KeyA, buff, ref errCode)) return null;
+                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_Tar, 1, 2, CConfig.MF_KeyA, buff, ref errCode)) return null;
                 if (buff[0] == 0xC6)
                 {
                     if (!ChkData(buff, 14)) return null;
@@ -702,7 +702,7 @@ namespace ZENTEDOR
             }
             if ((bitFlag & 0x20) != 0)
             {
-                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, 11, 2, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
+                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_SOS, 2, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
                 if (buff[0] == 0xCD)
                 {
                     if (!ChkData(buff, 14)) return null;
@@ -724,7 +724,7 @@ namespace ZENTEDOR
             }
             if ((bitFlag & 0x80) != 0)
             {
-                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, 12, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
+                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_Clear, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
                 if (buff[0] == 0xC8)
                 {
                     if (!ChkData(buff, 14)) return null;
@@ -742,7 +742,7 @@ namespace ZENTEDOR
             }
             if ((bitFlag & 0x40) != 0) 
             {
-                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, 12, 1, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
+                if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_MeterPWD, 1, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
                 if (buff[0] == 0xC9)
                 {
                     if (!ChkData(buff, 14)) return null;
