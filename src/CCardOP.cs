@@ -30,7 +30,7 @@ namespace ZENTEDOR
         {
             // Sectors 6 and 15 are probed with the all-0xFF key. The card counts as blank only if
             // both reads succeed.
-            byte[] pwd = { 0xFF, 0xFF, (byte)0xFF, (byte)0xFF, (byte)0xFF, (byte)0xFF };
+            byte[] pwd = { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF };
             byte[] pBuff = new byte[16 * 5];
             errCode = 0;
             //读卡用户Sec6
@@ -93,12 +93,12 @@ namespace ZENTEDOR
         /// <summary>
         /// 清除卡内Sec 指定Block的数据
         /// </summary>
-        public bool ClearCardData(byte Sec, byte blk, byte blnNum, ref byte errCode)
+        public bool ClearCardData(byte Sec, byte blk, byte blkNum, ref byte errCode)
         {
             byte[] Buff = new byte[48];
             for (byte i = 0; i < 48; i++)
             { Buff[i] =0; }
-            if (!CMFReader.WriteData(EKeyType.KeyA, Sec, blk, blnNum, CConfig.MF_KeyA, Buff, ref errCode)) return false;
+            if (!CMFReader.WriteData(EKeyType.KeyA, Sec, blk, blkNum, CConfig.MF_KeyA, Buff, ref errCode)) return false;
             return true;
         }
         /// <summary>
@@ -291,7 +291,7 @@ namespace ZENTEDOR
         {
             byte[] Buff = new byte[16];
             bool blnRes =true;
-            uint Wlen = 0;
+            uint nMoney = 0;
 
             Buff[0] = Convert.ToByte(ECardFunCode.UserCard);
             for (int i = 0; i < 4; i++)
@@ -299,8 +299,8 @@ namespace ZENTEDOR
             // Money is stored in hundredths, so 12.34 becomes 1234. Convert.ToUInt32 rounds to the
             // nearest even value on a tie and throws OverflowException for negative or too-large
             // amounts.
-            Wlen = Convert.ToUInt32(fNewMoney * 100);
-            byte[] tMoney = BitConverter.GetBytes(Wlen);
+            nMoney = Convert.ToUInt32(fNewMoney * 100);
+            byte[] tMoney = BitConverter.GetBytes(nMoney);
             for (int i = 0; i < tMoney.Length; i++)
             { Buff[5 + i] = tMoney[3 - i]; }
             uint Len = Convert.ToUInt32(Buff.Length - 2);
@@ -313,8 +313,8 @@ namespace ZENTEDOR
             // that restore succeeds.
             if (!blnRes)
             {
-                Wlen = Convert.ToUInt32(fOldMoney * 100);
-                tMoney = BitConverter.GetBytes(Wlen);
+                nMoney = Convert.ToUInt32(fOldMoney * 100);
+                tMoney = BitConverter.GetBytes(nMoney);
                 for (int i = 0; i < tMoney.Length; i++)
                 { Buff[5 + i] = tMoney[3 - i]; }
                 Len = Convert.ToUInt32(Buff.Length - 2);
@@ -361,13 +361,13 @@ namespace ZENTEDOR
         /// <returns>TRUE：读取成功 False：读取不成功</returns>
         public bool ReadUserCard(bool blnBakSec, byte nBlk, byte blkNum, byte[] Buff, ref byte errCode, ref string CardSN)
         { 
-            byte tBlk=6;
+            byte tSec=CConfig.C_MF_Sec_User;
             // nBlk is range-checked but the read always starts at block 0. At most 3 blocks are
             // read, so the sector trailer is never read.
             if (blkNum > 3 || nBlk >3) return false;
             if (Buff.Length < 16 * blkNum) return false;
-            if (blnBakSec) { tBlk = 15; }
-            if (!CMFReader.ReadData(EKeyType.KeyA,tBlk,0, blkNum,CConfig.MF_KeyA,Buff, ref errCode,ref CardSN)) return false;
+            if (blnBakSec) { tSec = CConfig.C_MF_Sec_UserBak; }
+            if (!CMFReader.ReadData(EKeyType.KeyA,tSec,0, blkNum,CConfig.MF_KeyA,Buff, ref errCode,ref CardSN)) return false;
             return true;
         }
         /// <summary>
@@ -383,7 +383,7 @@ namespace ZENTEDOR
             byte[] Card3Buff = new byte[16];
             byte[] NBuff = new byte[4];
             byte ErrCode = 0;
-            uint tlen = 0;
+            uint nMoney = 0;
             bool blnBakSec = false;
             // The primary sector is tried first, block 0 and then block 2. If neither passes
             // ChkData, the loop runs once more on backup sector 15. A backup whose block 0 fails
@@ -419,8 +419,8 @@ namespace ZENTEDOR
             NBuff[2] = Card2Buff[6];
             NBuff[1] = Card2Buff[7];
             NBuff[0] = Card2Buff[8];
-            tlen = BitConverter.ToUInt32(NBuff, 0);
-            Card.CardMoney = Convert.ToDouble(tlen / 100.0);
+            nMoney = BitConverter.ToUInt32(NBuff, 0);
+            Card.CardMoney = nMoney / 100.0;
             // If the primary bill block fails its CRC or code check, Buff[16..31] is tried. After
             // a backup read that range is backup block 1.
             if (!ChkData(Card3Buff, 14) || Card3Buff[0] != Convert.ToByte(ECardFunCode.Bill_SN))
@@ -586,11 +586,11 @@ namespace ZENTEDOR
             // Without the 0xCE code the mask stays 0, and an empty list is returned. Any read or
             // CRC failure returns null instead of a partial list.
             if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_SetIdent, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
-            if (buff[0] == 0xCE) { if (!ChkData(buff, 14)) return null; bitFlag =buff[1]; }
+            if (buff[0] == Convert.ToByte(ECardFunCode.Ident)) { if (!ChkData(buff, 14)) return null; bitFlag =buff[1]; }
             if ((bitFlag & 0x01)!=0) 
             {
                 if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_Alarm, 1, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
-                if (buff[0] == 0xC3)
+                if (buff[0] == Convert.ToByte(ECardFunCode.Alarm))
                 {
                     if (!ChkData(buff, 14)) return null;
                     tag = new TCardInfo();
@@ -622,7 +622,7 @@ namespace ZENTEDOR
             if ((bitFlag & 0x04) != 0) 
             {
                 if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_Tar, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
-                if (buff[0] == 0xC5)
+                if (buff[0] == Convert.ToByte(ECardFunCode.TarPrice))
                 {
                     if (!ChkData(buff, 14)) return null;
                     tag = new TCardInfo();
@@ -651,7 +651,7 @@ namespace ZENTEDOR
             if ((bitFlag & 0x08) != 0)
             {
                 if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_Tar, 1, 2, CConfig.MF_KeyA, buff, ref errCode)) return null;
-                if (buff[0] == 0xC6)
+                if (buff[0] == Convert.ToByte(ECardFunCode.TarParam))
                 {
                     if (!ChkData(buff, 14)) return null;
                     tag = new TCardInfo();
@@ -661,37 +661,36 @@ namespace ZENTEDOR
                     Array.Copy(buff, tag.DataBuf, tag.DataLen);
                     // Tariff periods span two blocks. The entries start at offset 1 and offset 17,
                     // with four 3-byte entries each: rate byte, then two BCD hour/minute bytes.
-                    int num = 1;
-                    int kval;
+                    int BaseIdx = 1;
+                    int Index;
                     string DescriptHead;
                     string DescriptL = "";
                     string sDescript = "";
                     while (true)
                     {
-                        kval = 0;
-                        for (kval = 0; kval < 4; kval++)
+                        for (Index = 0; Index < 4; Index++)
                         {
                             // A rate byte of 0 marks an unused entry. Any other value is the rate
                             // number plus one.
-                            if (buff[num + kval * 3] == 0) continue;
-                            int Rate = Convert.ToInt32(buff[num + kval * 3] - 1);
-                            int endH = CToolunit.BCD2Int(buff[num + kval * 3 + 2]);
-                            int StartH = CToolunit.BCD2Int(buff[num + kval * 3 + 1]);
-                            if (kval == 0 && num == 1)
+                            if (buff[BaseIdx + Index * 3] == 0) continue;
+                            int Rate = buff[BaseIdx + Index * 3] - 1;
+                            int Hour = CToolunit.BCD2Int(buff[BaseIdx + Index * 3 + 2]);
+                            int Min = CToolunit.BCD2Int(buff[BaseIdx + Index * 3 + 1]);
+                            if (Index == 0 && BaseIdx == 1)
                             {
                                 // The first entry's time is kept in sDescript so that it closes
                                 // the last period. Each later entry closes the previous period and
                                 // opens its own.
                                 DescriptHead = "{0}({1:00}:{2:00}-";
-                                sDescript = string.Format("{0:00}:{1:00})", endH, StartH);
+                                sDescript = string.Format("{0:00}:{1:00})", Hour, Min);
                             }
                             else
                             {
                                 DescriptHead = "{1:00}:{2:00});{0}({1:00}:{2:00}-";
                             }
-                            DescriptL += string.Format(DescriptHead, ZENTEDOR.DB.CTariffsDB.getClass().getRateName(Rate), endH, StartH);
+                            DescriptL += string.Format(DescriptHead, ZENTEDOR.DB.CTariffsDB.getClass().getRateName(Rate), Hour, Min);
                         }
-                        if (num == 1) { num = 17; }
+                        if (BaseIdx == 1) { BaseIdx = 17; }
                         else break;
                     }
                     if (!DescriptL.Equals("")) DescriptL += sDescript;
@@ -703,7 +702,7 @@ namespace ZENTEDOR
             if ((bitFlag & 0x20) != 0)
             {
                 if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_SOS, 2, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
-                if (buff[0] == 0xCD)
+                if (buff[0] == Convert.ToByte(ECardFunCode.SOS))
                 {
                     if (!ChkData(buff, 14)) return null;
                     tag = new TCardInfo();
@@ -725,7 +724,7 @@ namespace ZENTEDOR
             if ((bitFlag & 0x80) != 0)
             {
                 if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_Clear, 0, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
-                if (buff[0] == 0xC8)
+                if (buff[0] == Convert.ToByte(ECardFunCode.ClearData))
                 {
                     if (!ChkData(buff, 14)) return null;
                     tag = new TCardInfo();
@@ -743,7 +742,7 @@ namespace ZENTEDOR
             if ((bitFlag & 0x40) != 0) 
             {
                 if (!CMFReader.ReadDataNoSel(EKeyType.KeyA, CConfig.C_MF_SEC_MeterPWD, 1, 1, CConfig.MF_KeyA, buff, ref errCode)) return null;
-                if (buff[0] == 0xC9)
+                if (buff[0] == Convert.ToByte(ECardFunCode.MeterPWD))
                 {
                     if (!ChkData(buff, 14)) return null;
                     tag = new TCardInfo();
