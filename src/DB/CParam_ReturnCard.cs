@@ -83,7 +83,7 @@ namespace ZENTEDOR.DB
             CardBuf = new byte[16];
             // The request card uses 0xD0, the Return function code, while Parse expects a 0xD1
             // reply.
-            CardBuf[0]=0xD0;
+            CardBuf[0] = Convert.ToByte(ECardFunCode.Return);
             CardBuf[1]=0x52;
             CardBuf[2]=0x45;
             CardBuf[3]=0x41;

@@ -1,3 +1,5 @@
+using System;
+
 namespace ZENTEDOR.DB
 {
     /// <summary>
@@ -32,7 +34,7 @@ namespace ZENTEDOR.DB
 
         private void BuildCardBuf()
         {
-            CardBuf[0] =0xCE;
+            CardBuf[0] = Convert.ToByte(ECardFunCode.Ident);
             CardBuf[1] = Ident;
             // CardBuf is replaced by the CRC result, and later rebuilds write into that returned
             // array.

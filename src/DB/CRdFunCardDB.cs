@@ -69,7 +69,7 @@ namespace ZENTEDOR.DB
             switch (FunCode)
             {
                 case ECardFunCode.Alarm:
-                    CardName = CConfig.getStrText(3067);
+                    CardName = CConfig.getStrText(Constant.EStrText.S_AlarmCF);
                     break;
                 case ECardFunCode.CardPWD:
                     CardName = CConfig.getStrText(3083);
@@ -81,7 +81,7 @@ namespace ZENTEDOR.DB
                     CardName = CConfig.getStrText(3084);
                     break;
                 case ECardFunCode.MeterPWD:
-                    CardName = CConfig.getStrText(3082);
+                    CardName = CConfig.getStrText(Constant.EStrText.S_MeterPWDCF);
                     break;
                 case ECardFunCode.OneDec:
                     CardName = CConfig.getStrText(3066);
@@ -90,13 +90,13 @@ namespace ZENTEDOR.DB
                     CardName = CConfig.getStrText(3098);
                     break;
                 case ECardFunCode.SOS:
-                    CardName = CConfig.getStrText(3102);
+                    CardName = CConfig.getStrText(Constant.EStrText.S_SOSCF);
                     break;
                 case ECardFunCode.TarParam:
-                    CardName = CConfig.getStrText(3069);
+                    CardName = CConfig.getStrText(Constant.EStrText.S_TarParamCF);
                     break;
                 case ECardFunCode.TarPrice:
-                    CardName = CConfig.getStrText(3068);
+                    CardName = CConfig.getStrText(Constant.EStrText.S_TarPriceCF);
                     break;
                 case ECardFunCode.TimePrice:
                     CardName = CConfig.getStrText(3085);

@@ -29,7 +29,7 @@ namespace ZENTEDOR.SysSet
 
         public void InitForm(CParam_MeterPWD Data)
         {
-            Init(3082, CConfig.getStrText(3104), Data.Pwd, null, null, () =>
+            Init(Constant.EStrText.S_MeterPWDCF, CConfig.getStrText(3104), Data.Pwd, null, null, () =>
             {
                 ushort Pwd;
                 if (!ushort.TryParse(edtValue1.Text.Trim(), out Pwd) || Pwd > 9999)

@@ -116,18 +116,18 @@ namespace ZENTEDOR.SysSet
 
         public void InitForm(CParam_SOS Data)
         {
-            InitForm(3102, CConfig.getStrText(3101), Data.Value, 100, v => Data.Value = v);
+            InitForm(Constant.EStrText.S_SOSCF, CConfig.getStrText(3101), Data.Value, 100, v => Data.Value = v);
         }
 
         public void InitForm(CParam_Alarm Data)
         {
             string sName = CConfig.getStrText(3071);
-            InitForm(3067, sName + "1", Data.m1, sName + "2", Data.m2, (v1, v2) => { Data.m1 = v1; Data.m2 = v2; });
+            InitForm(Constant.EStrText.S_AlarmCF, sName + "1", Data.m1, sName + "2", Data.m2, (v1, v2) => { Data.m1 = v1; Data.m2 = v2; });
         }
 
         public void InitForm(CParam_TarPrice Data)
         {
-            InitForm(3068, CConfig.getStrText(3072), Data.T1, CConfig.getStrText(3073), Data.T2, (v1, v2) => { Data.T1 = v1; Data.T2 = v2; });
+            InitForm(Constant.EStrText.S_TarPriceCF, CConfig.getStrText(3072), Data.T1, CConfig.getStrText(3073), Data.T2, (v1, v2) => { Data.T1 = v1; Data.T2 = v2; });
         }
 
         public void InitForm(CParam_TimePrice Data)
