@@ -87,10 +87,10 @@ namespace ZENTEDOR.SysSet
         }
         private void InitCaption()
         {
-            ((DevExpress.XtraBars.BarItem)(this.barBtnClose)).Caption = CConfig.getStrText(1081);
-            ((DevExpress.XtraBars.BarItem)(this.barBtnMakCard)).Caption = CConfig.getStrText(1078);
-            ((DevExpress.XtraBars.BarItem)(this.barBtnSet)).Caption = CConfig.getStrText(1079);
-            ((DevExpress.XtraBars.BarItem)(this.barBtnReadFunCard)).Caption = CConfig.getStrText(1080);
+            this.barBtnClose.Caption = CConfig.getStrText(1081);
+            this.barBtnMakCard.Caption = CConfig.getStrText(1078);
+            this.barBtnSet.Caption = CConfig.getStrText(1079);
+            this.barBtnReadFunCard.Caption = CConfig.getStrText(1080);
             this.gridColumn_CardName.Caption = CConfig.getStrText(1082);
             this.gridColumn_ParamDescript.Caption = CConfig.getStrText(1083);
             this.Text= CConfig.getStrText(1084);
@@ -129,11 +129,11 @@ namespace ZENTEDOR.SysSet
                 if( (cv.GetFocusedDataRow()==null) )return;
                 DataRow DR = cv.GetFocusedDataRow();
                 if (DR == null) return;
-                ECardFunCode dd=(ECardFunCode)(Convert.ToByte(DR["FunCode"]));
+                ECardFunCode FunCode=(ECardFunCode)(Convert.ToByte(DR["FunCode"]));
                 // Fetched before the switch; every branch that uses a different dialog closes it
                 // first.
                 frmUpdParam frm = frmUpdParam.getClass();
-                switch (dd)
+                switch (FunCode)
                 {
                     case ECardFunCode.OneDec:
                         frm.InitForm(m_FunCardDB.getParam_OneDec());
@@ -217,8 +217,8 @@ namespace ZENTEDOR.SysSet
         //制作一张功能卡
         private bool MakeFunCard( bool [] lstBln )
         {
-            byte[] b = null;
-            bool t = false;
+            byte[] Buff = null;
+            bool blnRes = false;
             byte Err = 0;
             byte[] CardID=new byte[4];
             string ShowStr="";
@@ -255,82 +255,82 @@ namespace ZENTEDOR.SysSet
                 // passes a null buffer instead of being skipped.
                 if (lstBln[1])
                 {
-                    b = m_FunCardDB.getParam_Alarm().CardBuf;
+                    Buff = m_FunCardDB.getParam_Alarm().CardBuf;
                 }
-                else b = null;
-                t = m_CardOP.WrData_Alarm(b, ref Err);
+                else Buff = null;
+                blnRes = m_CardOP.WrData_Alarm(Buff, ref Err);
                 // Stops at the first failed write. Blocks already written stay on the card because
                 // nothing here rolls them back.
-                if (!t) return ShowCardError(Err);
+                if (!blnRes) return ShowCardError(Err);
                 // Lets the wait form repaint between card operations. Other queued UI input is
                 // processed here too.
                 Application.DoEvents();
 
                 if (lstBln[2])
                 {
-                    b = m_FunCardDB.getParam_TarPrice().CardBuf;
+                    Buff = m_FunCardDB.getParam_TarPrice().CardBuf;
                 }
-                else b = null;
-                t = m_CardOP.WrData_TarPrice(b, ref Err);
-                if (!t) return ShowCardError(Err);
+                else Buff = null;
+                blnRes = m_CardOP.WrData_TarPrice(Buff, ref Err);
+                if (!blnRes) return ShowCardError(Err);
                 Application.DoEvents();
 
                 if (lstBln[3])
                 {
-                    b = m_FunCardDB.getParam_Tarffs().CardBuf;
+                    Buff = m_FunCardDB.getParam_Tarffs().CardBuf;
                 }
-                else b = null;
-                t = m_CardOP.WrData_TarTime(b, ref Err);
-                if (!t) return ShowCardError(Err);
+                else Buff = null;
+                blnRes = m_CardOP.WrData_TarTime(Buff, ref Err);
+                if (!blnRes) return ShowCardError(Err);
                 Application.DoEvents();
 
                 if (lstBln[4])
                 {
-                    b = null;
+                    Buff = null;
                 }
-                else b = null;
-                t = m_CardOP.WrData_ClearData(b, ref Err);
-                if (!t) return ShowCardError(Err);
+                else Buff = null;
+                blnRes = m_CardOP.WrData_ClearData(Buff, ref Err);
+                if (!blnRes) return ShowCardError(Err);
                 Application.DoEvents();
 
                 // The card password block is written on every card, whether or not CardPWD was
                 // selected.
-                b = m_FunCardDB.getParam_CardPWD().CardBuf;
-                t = m_CardOP.WrData_KeyAData(b, ref Err);
-                if (!t) return ShowCardError(Err);
+                Buff = m_FunCardDB.getParam_CardPWD().CardBuf;
+                blnRes = m_CardOP.WrData_KeyAData(Buff, ref Err);
+                if (!blnRes) return ShowCardError(Err);
                 Application.DoEvents();
 
                 if (lstBln[6])
                 {
-                    b = null;
+                    Buff = null;
                 }
-                else b = null;
-                t = m_CardOP.WrData_MeterMode(b, ref Err);
-                if (!t) return ShowCardError(Err);
+                else Buff = null;
+                blnRes = m_CardOP.WrData_MeterMode(Buff, ref Err);
+                if (!blnRes) return ShowCardError(Err);
                 Application.DoEvents();
 
                 if (lstBln[7])
                 {
-                    b = m_FunCardDB.getParam_MeterPWD().CardBuf;
+                    Buff = m_FunCardDB.getParam_MeterPWD().CardBuf;
                 }
-                else b = null;
-                t = m_CardOP.WrData_MeterPwd(b, ref Err);
-                if (!t) return ShowCardError(Err);
+                else Buff = null;
+                blnRes = m_CardOP.WrData_MeterPwd(Buff, ref Err);
+                if (!blnRes) return ShowCardError(Err);
                 Application.DoEvents();
 
                 if (lstBln[10])
                 {
-                    b = m_FunCardDB.getParam_SOS().CardBuf;
+                    Buff = m_FunCardDB.getParam_SOS().CardBuf;
                 }
-                else b = null;
-                t = m_CardOP.WrData_SOS(b, ref Err);
-                if (!t) return ShowCardError(Err);
+                else Buff = null;
+                blnRes = m_CardOP.WrData_SOS(Buff, ref Err);
+                if (!blnRes) return ShowCardError(Err);
                 Application.DoEvents();
 
                 // Written last. Its buffer comes from the SetIdent call made just before
                 // MakeFunCard.
-                t=m_CardOP.WrData_SetIdent(m_FunCardDB.getParam_SetIdent().CardBuf, ref Err);
-                if (!t) return ShowCardError(Err);
+                blnRes = m_CardOP.WrData_SetIdent(m_FunCardDB.getParam_SetIdent().CardBuf, ref Err);
+                if (!blnRes) return ShowCardError(Err);
                 Application.DoEvents();
 
                 return true ;
@@ -361,12 +361,12 @@ namespace ZENTEDOR.SysSet
                 // The button is disabled without a selection, but this guard also covers a call
                 // with no rows checked.
                 if (cv.SelectedRowsCount == 0) return;
-                bool[]  p =new bool[11];
+                bool[]  lstBln =new bool[11];
                 int[] lstIdx = cv.GetSelectedRows();
                 // The finally block closes the wait form on every path, including the early return
                 // on failure.
                 frmWait.ShowForm("Programing...");
-                for (int i = 0; i < p.Length; i++) p[i] = false;
+                for (int i = 0; i < lstBln.Length; i++) lstBln[i] = false;
                 for (int j = 0; j < lstIdx.Length; j++)
                 {
                     int nIdx = lstIdx[j];
@@ -377,42 +377,42 @@ namespace ZENTEDOR.SysSet
                     switch ((ECardFunCode) (Convert.ToByte(DR["FunCode"])))
                     {
                         case ECardFunCode.OneDec:
-                            p[0] = true;
+                            lstBln[0] = true;
                             break;
                         case ECardFunCode.Alarm:
-                            p[1] = true;
+                            lstBln[1] = true;
                             SetIdent |= 0x01;
                             break;
                         case ECardFunCode.TarPrice:
-                            p[2] = true;
+                            lstBln[2] = true;
                             SetIdent |= 0x04;
                             break;
                         case ECardFunCode.TarParam:
-                            p[3] = true;
+                            lstBln[3] = true;
                             SetIdent |= 0x18;
                             break;
                         case ECardFunCode.ClearData:
-                            p[4] = true;
+                            lstBln[4] = true;
                             break;
                         case ECardFunCode.CardPWD:
-                            p[5] = true;
+                            lstBln[5] = true;
                             SetIdent |= 0x02;
                             break;
                         case ECardFunCode.MeterMode:
-                            p[6] = true;
+                            lstBln[6] = true;
                             break;
                         case ECardFunCode.MeterPWD:
-                            p[7] = true;
+                            lstBln[7] = true;
                             SetIdent |= 0x40;
                             break;
                         case ECardFunCode.TimePrice:
-                            p[8] = true;
+                            lstBln[8] = true;
                             break;
                         case ECardFunCode.OneDecTime:
-                            p[9] = true;
+                            lstBln[9] = true;
                             break;
                         case ECardFunCode.SOS:
-                            p[10] = true;
+                            lstBln[10] = true;
                             SetIdent |= 0x20;
                             break;
                         default :
@@ -424,7 +424,7 @@ namespace ZENTEDOR.SysSet
                 
                     // On failure MakeFunCard has already sounded the failure buzzer and shown the
                     // error.
-                    if (!MakeFunCard(p))
+                    if (!MakeFunCard(lstBln))
                     {
                         return;
                     }
