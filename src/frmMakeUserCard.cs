@@ -86,7 +86,7 @@ namespace ZENTEDOR
         /// Clearing the shared instance lets the next getClass build a fresh form after this one
         /// closes.
         /// </summary>
-        private void frmNewUser_FormClosed(object sender, FormClosedEventArgs e)
+        private void frmMakeUserCard_FormClosed(object sender, FormClosedEventArgs e)
         {
             m_frm = null;
         }
@@ -96,11 +96,11 @@ namespace ZENTEDOR
             base.Close();
         }
 
-        private void label5_Click(object sender, EventArgs e)
+        private void lbChanges_Click(object sender, EventArgs e)
         {
         }
 
-        private void frmNewCard_Load(object sender, EventArgs e)
+        private void frmMakeUserCard_Load(object sender, EventArgs e)
         {
         }
 
@@ -436,7 +436,7 @@ namespace ZENTEDOR
             }
         }
 
-        private void frmNewCard_Shown(object sender, EventArgs e)
+        private void frmMakeUserCard_Shown(object sender, EventArgs e)
         {
             this.edtUserName.SelectAll();
             this.edtUserName.Focus();
@@ -567,7 +567,7 @@ namespace ZENTEDOR
             this.lbChanges.Size = new Size(53, 14);
             this.lbChanges.TabIndex = 8;
             this.lbChanges.Text = "找零(元)";
-            this.lbChanges.Click += new EventHandler(this.label5_Click);
+            this.lbChanges.Click += new EventHandler(this.lbChanges_Click);
             this.edtReceived.EditValue = "0.00";
             this.edtReceived.Location = new Point(200, 220);
             this.edtReceived.Name = "edtReceived";
@@ -669,9 +669,9 @@ namespace ZENTEDOR
             base.Name = "frmMakeUserCard";
             base.ShowInTaskbar = false;
             base.StartPosition = FormStartPosition.CenterScreen;
-            base.FormClosed += new FormClosedEventHandler(this.frmNewUser_FormClosed);
-            base.Load += new EventHandler(this.frmNewCard_Load);
-            base.Shown += new EventHandler(this.frmNewCard_Shown);
+            base.FormClosed += new FormClosedEventHandler(this.frmMakeUserCard_FormClosed);
+            base.Load += new EventHandler(this.frmMakeUserCard_Load);
+            base.Shown += new EventHandler(this.frmMakeUserCard_Shown);
             ((ISupportInitialize) this.xtraTab).EndInit();
             this.xtraTab.ResumeLayout(false);
             this.xtraTabPage1.ResumeLayout(false);

@@ -104,7 +104,7 @@ namespace ZENTEDOR
             }
         }
 
-        private void frmQryHisByHosuse_FormClosed(object sender, FormClosedEventArgs e)
+        private void frmQryOnLiveByHosuse_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Clearing the instance lets the next getClass build a fresh window.
             m_frm = null;
@@ -417,7 +417,7 @@ namespace ZENTEDOR
             this.Controls.Add(this.gridControl_Data);
             this.Name = "frmQryOnLiveByHosuse";
             this.Text = "按在住房号统计";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmQryHisByHosuse_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmQryOnLiveByHosuse_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.gridView_Detail)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridControl_Data)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridView_Master)).EndInit();

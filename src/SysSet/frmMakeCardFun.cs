@@ -80,7 +80,7 @@ namespace ZENTEDOR.SysSet
             InitCaption();
         }
         //退出释放对象
-        private void frmMakeFunCard_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
+        private void frmMakeCardFun_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
             // Clearing the cached instance makes getClass construct a fresh form next time.
             m_frm = null;
@@ -698,7 +698,7 @@ namespace ZENTEDOR.SysSet
             this.Controls.Add(this.barDockControlTop);
             this.Name = "frmMakeCardFun";
             this.Text = "其它参数设置卡";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMakeFunCard_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMakeCardFun_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.gridControl_Data)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridView_Data)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();

@@ -226,7 +226,7 @@ namespace ZENTEDOR.SysSet
             this.Name = "frmSetBak";
             this.ShowInTaskbar = false;
             this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.FormClosed += new global::System.Windows.Forms.FormClosedEventHandler(this.frmUpdMeterMode_FormClosed);
+            this.FormClosed += new global::System.Windows.Forms.FormClosedEventHandler(this.frmSetBak_FormClosed);
             ((global::System.ComponentModel.ISupportInitialize)(this.xtraTabControl1)).EndInit();
             this.xtraTabControl1.ResumeLayout(false);
             this.xtraTabPage1.ResumeLayout(false);

@@ -93,7 +93,7 @@ namespace ZENTEDOR.SysSet
 
 
 
-        private void frmUpdMeterMode_FormClosed(object sender, FormClosedEventArgs e)
+        private void frmSetBak_FormClosed(object sender, FormClosedEventArgs e)
         {
             m_frm = null;
         }
